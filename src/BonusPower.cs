@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class BonusPower : Bonus 
+{
+	public BonusPower()
+	{
+		
+	}
+	
+	protected override void DoEffect()
+	{
+		
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Caps the frame rate to 60 on wake.
+/// </summary>
+public class FPSManager : MonoBehaviour
+{
+    public FPSManager()
+    {
+
+    }
+
+    void Awake()
+    {
+        Application.targetFrameRate = 60;
+    }
+}
