@@ -23,5 +23,52 @@ public class BonusManager : SingletonMB<BonusManager>
 	void Awake()
 	{
 		this.m_BonusContainerView = SingletonMB<BonusContainerView>.Instance;
+		SingletonMB<GameManager>.Instance.onPhaseChanged += OnPhaseChanged;
+	}
+
+	void Update()
+	{
+		if(!this.m_IsPowered)
+		{
+			return;
+		}
+
+		this.m_PowerTime -= Time.deltaTime;
+		if(this.m_PowerTime > 0f)
+		{
+			this.m_BonusContainerView.SetBonusDuration(this.m_PowerUIIndex, this.m_PowerTime);
+		}
+		else
+		{
+			this.m_BonusContainerView.UnregisterBonus(this.m_PowerUIIndex);
+			this.EndPower();
+		}
+	}
+
+	void OnPhaseChanged(GamePhase _GamePhase)
+	{
+		// BonusContainerView drops the icon itself at the end of a round.
+		if(this.m_IsPowered && (_GamePhase == GamePhase.NORMAL_END || _GamePhase == GamePhase.CHALLENGE_END))
+		{
+			this.EndPower();
+		}
+	}
+
+	public void StartPower(float _Duration)
+	{
+		if(this.m_PowerUIIndex == -1)
+		{
+			this.m_PowerUIIndex = this.m_BonusContainerView.RegisterBonus(this.m_PowerSprite, _Duration);
+		}
+		this.m_PowerTime = _Duration;
+		this.m_IsPowered = true;
+		SingletonMB<Player>.Instance.SetPowered(true);
+	}
+
+	void EndPower()
+	{
+		this.m_PowerUIIndex = -1;
+		this.m_IsPowered = false;
+		SingletonMB<Player>.Instance.SetPowered(false);
 	}
 }

@@ -195,6 +195,7 @@ public class DieZone : SingletonMB<DieZone>
 		if(!m_SaveManager.HasTriggerTuto())
 		{
 			m_SaveManager.TriggerTuto();
+			m_TutoCoroutine = StartCoroutine(TutoBubbleCoroutine());
 		}
 		m_Time = Time.time;
 	}

@@ -172,6 +172,7 @@ public class GameManager : SingletonMB<GameManager> {
         break;
       case GamePhase.GAME:
         VoodooSauce.OnGameStarted();
+        App.AnalyticsManager.TrackGameStarted();
         // Reset per round so each new game gets one save-me offer.
         m_HasUsedSaveMe = false;
         if (m_IsChallenge) {
@@ -213,6 +214,7 @@ public class GameManager : SingletonMB<GameManager> {
           return;
         } else {
           VoodooSauce.OnGameFinished(false, m_Score);
+          App.AnalyticsManager.TrackGameCompleted(m_Score);
           if (!VoodooSauce.IsPremium()) {    
 						StartCoroutine(WaitAndShowInterstitial());
 					}
@@ -249,16 +251,15 @@ public class GameManager : SingletonMB<GameManager> {
             }
           }
         }
-        // Reached only when the round really ends. m_IsChallenge is cleared before
-        // NeedToDisplayScore, so that check is always true here and the best score is always
-        // saved.
-        m_IsChallenge = false;
+        // Reached only when the round really ends.
+        App.AnalyticsManager.TrackGameCompleted(m_Score);
         m_CurrentChallenge.EndChallenge();
         m_SpecialSet = Resources.Load<SpecialData>("Data/Special/Default/Special");
         if (NeedToDisplayScore()) {
           m_SaveManager.SetBestScore(m_Score);
           m_ScoreView.SetBestScore(m_SaveManager.GetBestScore());
         }
+        m_IsChallenge = false;
         break;
     }
     m_ChallengeView.gameObject.SetActive(_GamePhase == GamePhase.CHALLENGE_MENU);

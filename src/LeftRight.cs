@@ -70,6 +70,11 @@ public class LeftRight : MonoBehaviour, IActivable
         m_Transform.position = m_PosBuffer;
     }
 
+    void OnBecameVisible()
+    {
+        Activate();
+    }
+
     #endregion
     #region HANDLER METHODS
 

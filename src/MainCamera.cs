@@ -111,6 +111,7 @@ public class MainCamera : SingletonMB<MainCamera>
 			// Rain is only shown one second after a run starts; any other phase stops both
 			// coroutines and hides the rain.
 			m_RainCoroutine = StartCoroutine(RainCoroutine());
+			m_BackgroundCoroutine = StartCoroutine(BackgroundCoroutine());
 		}
 		else
 		{

@@ -155,7 +155,7 @@ public class PhysicActivator : MonoBehaviour
             m_Collider.enabled = true;
     }
 
-    void OnColliderEnter2D(Collision2D _Collision)
+    void OnCollisionEnter2D(Collision2D _Collision)
     {
         if (_Collision.contacts.Length == 0)
             return;
@@ -193,6 +193,7 @@ public class PhysicActivator : MonoBehaviour
             }
             if(!m_Activated)
                 Activate();
+            SendMessage("OnPlayerTouched", SendMessageOptions.DontRequireReceiver);
             
             if(m_Player.isPowered)
             {

@@ -273,14 +273,13 @@ public class Player : SingletonMB<Player>
         Vector3 _SwapNormal = -_Normal;
         _ShapeModule.rotation = new Vector3(0f, -Vector3.SignedAngle(Vector3.up, _SwapNormal, Vector3.forward), 0f);
 
-        // After the clamp the value is never below 0.2, so the "Weak_Hit" branch below cannot run.
-        // Values under 0.4 play the medium sound.
+        // The sound is picked from the force before the clamp: under 0.2 weak, under 0.4 medium.
         float _Mult = Mathf.Clamp(m_InputForce, 0.2f, 1.2f);
-        if (_Mult < 0.2f)
+        if (m_InputForce < 0.2f)
         {
             m_SoundManager.PlayOneShot("Weak_Hit", 0.5f);
         }
-        else if (_Mult < 0.4f)
+        else if (m_InputForce < 0.4f)
         {
             m_SoundManager.PlayOneShot("Medium_Hit", 0.6f);
         }
@@ -409,5 +408,10 @@ public class Player : SingletonMB<Player>
     public void ChangeSkin(Sprite _Sprite)
     {
         m_Renderer.sprite = _Sprite;
+    }
+
+    public void SetPowered(bool _IsPowered)
+    {
+        m_IsPowered = _IsPowered;
     }
 }

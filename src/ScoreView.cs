@@ -254,7 +254,7 @@ public class ScoreView : SingletonMB<ScoreView>
 		m_Bonus.enabled = false;
 		m_Stacking.enabled = false;
 
-		if(_GamePhase == GamePhase.TITLE || _GamePhase == GamePhase.CHALLENGE_MENU)
+		if(_GamePhase == GamePhase.MAIN_MENU || _GamePhase == GamePhase.CHALLENGE_MENU)
 		{
 			m_Text.enabled = false;
 			
@@ -262,7 +262,7 @@ public class ScoreView : SingletonMB<ScoreView>
 
 		// The best score is shown only after one has been saved, and only on the title and
 		// normal-end phases.
-		bool showBestScore = PlayerPrefs.HasKey( "BestScore" ) && ( _GamePhase == GamePhase.TITLE || _GamePhase == GamePhase.NORMAL_END );
+		bool showBestScore = PlayerPrefs.HasKey( "BestScore" ) && ( _GamePhase == GamePhase.MAIN_MENU || _GamePhase == GamePhase.NORMAL_END );
 		m_BestScore.enabled = showBestScore;
 		m_BestScoreTitle.enabled = showBestScore;
 	}

@@ -1,0 +1,6 @@
+public enum ChallengeCategory
+{
+	EASY,
+	MEDIUM,
+	HARD
+}

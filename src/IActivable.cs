@@ -1,0 +1,6 @@
+public interface IActivable
+{
+	void Activate();
+
+	void Desactivate();
+}

@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The creature's trail: each frame its position joins the LineRenderer's points, and the older
+/// points move down by offset units a second.
+/// </summary>
+public class ManualTrail : MonoBehaviour
+{
+	private const int c_MaxPoints = 30;
+
+	public float m_Offset;
+
+	private List<Vector3> m_Points = new List<Vector3>();
+
+	public float offset
+	{
+		get { return m_Offset; }
+		set { m_Offset = value; }
+	}
+
+	void Update()
+	{
+		LineRenderer tLine = GetComponent<LineRenderer>();
+		for(int tI = 0; tI < m_Points.Count; tI++)
+		{
+			m_Points[tI] += Vector3.down * (m_Offset * Time.deltaTime);
+		}
+		m_Points.Add(transform.position);
+		if(m_Points.Count > c_MaxPoints)
+		{
+			m_Points.RemoveAt(0);
+		}
+
+		tLine.positionCount = m_Points.Count;
+		for(int tI = 0; tI < m_Points.Count; tI++)
+		{
+			tLine.SetPosition(tI, m_Points[tI]);
+		}
+	}
+
+	public void Reset()
+	{
+		m_Points.Clear();
+	}
+}

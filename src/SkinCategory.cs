@@ -1,0 +1,5 @@
+public enum SkinCategory
+{
+	CIRCLE,
+	MONSTER
+}
