@@ -54,6 +54,7 @@ namespace UnityEngine
       Time.frameCount = 0;
       Time.timeScale = 1;
       Time.fixedDeltaTime = 0.02f;
+      Physics2D.gravity = new Vector2(0, -9.81f);
     }
 
     // ---- the frame ----
