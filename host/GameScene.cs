@@ -24,6 +24,9 @@ public static partial class Scenes
     camera.AddComponent<FPSManager>();
     camera.AddComponent<FPSDisplayer>();
 
+    // The canvas comes before the managers, so that its views hear each phase change first.
+    GameCanvas();
+
     // Managers.
     GameObject managers = Obj("Managers");
     managers.AddComponent<GameManager>();
@@ -66,7 +69,7 @@ public static partial class Scenes
 
     // The creature's bubble near the bottom of the view; a block that touches it ends the round.
     GameObject dieZoneObject = Obj("DieZone", null, 0f, -4f);
-    dieZoneObject.AddComponent<CircleCollider2D>().radius = 1f;
+    dieZoneObject.AddComponent<CircleCollider2D>().radius = 0.5f;
     DieZone dieZone = dieZoneObject.AddComponent<DieZone>();
     Transform z = dieZoneObject.transform;
     dieZone.m_Bubble = SpriteObj("Bubble", z, 0f, 0f, "Bubble", "Bubble");
@@ -106,6 +109,5 @@ public static partial class Scenes
     level.m_NumberText = Obj("Level", l, 0f, 3.5f).AddComponent<TextMesh>();
     level.m_Colors = new System.Collections.Generic.List<Color> { new Color(0.2f, 0.3f, 0.6f), new Color(0.4f, 0.2f, 0.5f), new Color(0.1f, 0.5f, 0.4f) };
 
-    GameCanvas();
   }
 }

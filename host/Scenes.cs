@@ -88,7 +88,6 @@ public static partial class Scenes
     go.tag = "MainCamera";
     Camera cam = go.AddComponent<Camera>();
     cam.orthographic = true;
-    cam.orthographicSize = 5.33f;
     return cam;
   }
 

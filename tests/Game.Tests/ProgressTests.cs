@@ -1,0 +1,41 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 10 and 11: achievements, checked during a round and at its end, and the skins they unlock.</summary>
+public class ProgressTests : Play
+{
+  static readonly string[] Lose = { "touch 0 -1", "wait 0.05", "move 2.5 -1" }; // the middle block falls on the bubble
+
+  [Fact]
+  public void AchievementsAreCheckedAtARoundsEndAndDuringIt()
+  {
+    PlayerPrefs.SetInt("DeadCount", 9);
+    PlayerPrefs.SetInt("Skin_Monster_Cat", 1); // no skin reward in the way
+    VoodooSauce.RewardedVideoAvailable = false;
+    Start();
+    string end = Do("wait 1", "press Play") + Do(Lose) + Do(Enumerable.Repeat(new[] { "wait 0.25", "show" }, 16).SelectMany(c => c).ToArray());
+    Assert.Equal(1, PlayerPrefs.GetInt("Ach_DeadCount"));
+    string during = Do("move 0 -1", "wait 0.5", "press Continue", "wait 1", "press Play", "wait 13", "show"); // held still, ten blocks stack on the ball
+    Assert.Contains("Bonus: 10 blocks stacked!", during);
+    Assert.Equal(1, PlayerPrefs.GetInt("Ach_Stack"));
+    Assert.Contains("Bonus: 10 rounds lost!", end);
+  }
+
+  [Fact]
+  public void SkinRewardsShowOneAtATimeWhileTimeStands()
+  {
+    PlayerPrefs.SetInt("Ach_Point", 1);
+    PlayerPrefs.SetInt("Ach_DeadCount", 1);
+    VoodooSauce.RewardedVideoAvailable = false;
+    Start();
+    string first = Do("wait 1", "press Play") + Do(Lose) + Do("wait 5", "show");
+    Assert.Contains("RewardText: New skin!\nRewardImage (Ball_Red)\n[Next]", first);
+    Assert.DoesNotContain("[Continue]", first); // due 1 s after the end, but time stands
+    Assert.Contains("RewardImage (Monster_Cat)", Do("press Next", "show"));
+    string closed = Do("press Next", "wait 1.1", "show");
+    Assert.DoesNotContain("RewardText", closed);
+    Assert.Contains("[Continue]", closed);
+    Assert.Equal(new[] { 1, 1 }, new[] { PlayerPrefs.GetInt("Skin_Ball_Red"), PlayerPrefs.GetInt("Skin_Monster_Cat") });
+  }
+}
