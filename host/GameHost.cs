@@ -12,7 +12,7 @@ public static class GameHost
   static Vector3 s_Finger;
 
   /// <summary>
-  /// Registers the scenes and loads scene 0, or the one named. Random starts from the same seed, so
+  /// Registers the scenes, loads scene 0, or the one named, and runs a frame. Random starts from the same seed, so
   /// the same commands replay the same game.
   /// </summary>
   public static void Start(string scene)
@@ -22,6 +22,7 @@ public static class GameHost
     Scenes.Register();
     if (scene == null) EngineHost.LoadSceneNow(0);
     else EngineHost.LoadSceneNow(scene);
+    EngineHost.Frame(); // the first frame: Preload's scene load is done in it
   }
 
   /// <summary>Runs one command: press, touch, move, release, wait, focus or show.</summary>
