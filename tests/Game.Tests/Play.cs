@@ -29,8 +29,10 @@ public abstract class Play : IDisposable
   protected string Start(string _Cohort = null, string _Scene = null)
   {
     Environment.SetEnvironmentVariable("COHORT", _Cohort);
+    m_Out.GetStringBuilder().Clear();
     GameHost.Start(_Scene);
-    return Do("wait 0.1");
+    string started = m_Out.ToString();
+    return started + Do("wait 0.08"); // six frames with the start's own
   }
 
   /// <summary>Runs the commands and returns what they printed.</summary>
