@@ -6,8 +6,8 @@ using System.Linq;
 public static class VoodooSauce
 {
     // Only tests set these.
-    public static bool RewardedVideoAvailable = true;
-    public static bool Premium;
+    internal static bool RewardedVideoAvailable = true;
+    internal static bool Premium;
 
     static void Print(string text) => Console.WriteLine("VoodooSauce: " + text);
 

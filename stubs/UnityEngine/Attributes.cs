@@ -15,7 +15,6 @@ namespace UnityEngine
   {
     public string fileName { get; set; }
     public string menuName { get; set; }
-    public int order { get; set; }
   }
 
   [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -24,7 +23,4 @@ namespace UnityEngine
     public Type m_Type0;
     public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
   }
-
-  [AttributeUsage(AttributeTargets.Field)]
-  public class SerializeField : Attribute { }
 }

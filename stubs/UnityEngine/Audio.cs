@@ -13,15 +13,12 @@ namespace UnityEngine
     public AudioClip clip;
     public float volume = 1, pitch = 1;
     public bool loop;
-    public bool isPlaying { get; private set; }
-
     public void Play()
     {
-      isPlaying = true;
       if (clip != null && volume > 0) Console.WriteLine("sound: " + clip.name);
     }
 
-    public void Stop() => isPlaying = false;
+    public void Stop() { }
 
     public void PlayOneShot(AudioClip clip, float volumeScale = 1)
     {

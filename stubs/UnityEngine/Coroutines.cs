@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: coroutines, yield instructions, Invoke and InvokeRepeating.
+// Stand-in for the Unity engine: coroutines, yield instructions and InvokeRepeating.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -50,12 +50,7 @@ namespace UnityEngine
       try { more = co.m_Routine.MoveNext(); }
       catch (Exception e) { EngineHost.Report("coroutine of " + co.m_Owner.GetType().Name, e); more = false; }
       if (co.m_Done) return;
-      if (!more)
-      {
-        Finish(co);
-        foreach (Coroutine x in s_Running.ToArray()) if (x.m_Wait == co && !x.m_Done) Step(x);
-        return;
-      }
+      if (!more) { Finish(co); return; }
       co.m_Wait = co.m_Routine.Current;
       co.m_Frame = Time.frameCount;
       if (co.m_Wait is WaitForSeconds w) co.m_Until = Time.s_Time + w.m_Seconds;
@@ -66,7 +61,6 @@ namespace UnityEngine
     static bool Ready(Coroutine co)
     {
       if (co.m_Wait is WaitForSeconds) return Time.s_Time + 1e-5 >= co.m_Until;
-      if (co.m_Wait is Coroutine c) return c.m_Done;
       return co.m_Frame < Time.frameCount;
     }
 
@@ -77,10 +71,10 @@ namespace UnityEngine
         if (!co.m_Done && Ready(co)) Step(co);
     }
 
-    internal static void Stop(MonoBehaviour owner, Coroutine co, IEnumerator routine)
+    internal static void Stop(MonoBehaviour owner, Coroutine co)
     {
       foreach (Coroutine c in s_Running.ToArray())
-        if (c.m_Owner == (object)owner && (c == (object)co || (routine != null && c.m_Routine == routine))) Finish(c);
+        if (c.m_Owner == (object)owner && c == (object)co) Finish(c);
     }
 
     internal static void StopAll(MonoBehaviour owner)
@@ -92,17 +86,14 @@ namespace UnityEngine
     internal static void AddInvoke(MonoBehaviour owner, string name, float time, float rate)
       => s_Invokes.Add(new Invocation { owner = owner, name = name, next = Time.s_Time + time, rate = rate });
 
-    internal static void CancelInvoke(MonoBehaviour owner, string name)
-      => s_Invokes.RemoveAll(i => i.owner == (object)owner && (name == null || i.name == name));
-
-    // One pass each frame, after the coroutines: calls that are due (a repeating one at most once a frame).
+    // One pass each frame, after the coroutines: calls that are due (each at most once a frame).
     internal static void RunInvokes()
     {
       foreach (Invocation i in s_Invokes.ToArray())
       {
         if (i.owner.m_Destroyed) { s_Invokes.Remove(i); continue; }
         if (Time.s_Time + 1e-5 < i.next || !s_Invokes.Contains(i)) continue;
-        if (i.rate > 0) i.next += i.rate; else s_Invokes.Remove(i);
+        i.next += i.rate;
         EngineHost.Call(i.owner, i.name, null);
       }
     }

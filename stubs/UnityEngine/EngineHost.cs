@@ -7,13 +7,12 @@ namespace UnityEngine
 {
   public static class EngineHost
   {
-    public const float FrameTime = 1f / 60;
+    const float FrameTime = 1f / 60;
     static readonly List<GameObject> s_Objects = new List<GameObject>();
     internal static int s_Hold; // > 0 while a scene or a clone is built: new objects wait to be woken
     static readonly List<(string name, Action build)> s_Scenes = new List<(string, Action)>();
     internal static int s_PendingLoad = -1;
     static readonly List<Object> s_ToDestroy = new List<Object>();
-    static readonly List<(Object obj, double at)> s_Delayed = new List<(Object, double)>();
     static readonly List<Component> s_StartQueue = new List<Component>();
     static List<string> s_Labels = new List<string>(), s_LastLabels = new List<string>();
 
@@ -26,8 +25,7 @@ namespace UnityEngine
     {
       s_PendingLoad = -1;
       if (index < 0 || index >= s_Scenes.Count) { Console.Error.WriteLine("Scene " + index + " is not registered"); return; }
-      foreach (GameObject go in s_Objects.ToArray())
-        if (!go.m_Destroyed && go.transform.m_Parent == null && !go.m_DontDestroy && !go.IsAsset) DestroyNow(go);
+      DestroyRoots(true);
       s_Hold++;
       try { s_Scenes[index].build(); }
       catch (Exception e) { Report("building scene " + s_Scenes[index].name, e); }
@@ -41,9 +39,8 @@ namespace UnityEngine
     // ---- the state between tests ----
     public static void Reset()
     {
-      foreach (GameObject go in s_Objects.ToArray())
-        if (!go.m_Destroyed && go.transform.m_Parent == null && !go.IsAsset) DestroyNow(go);
-      s_ToDestroy.Clear(); s_Delayed.Clear(); s_StartQueue.Clear();
+      DestroyRoots(false);
+      s_ToDestroy.Clear(); s_StartQueue.Clear();
       s_PendingLoad = -1;
       s_Hold = 0;
       Coroutines.Reset();
@@ -210,16 +207,20 @@ namespace UnityEngine
     }
 
     // ---- destroying ----
-    internal static void ScheduleDestroy(Object obj, float t)
+    internal static void ScheduleDestroy(Object obj)
     {
-      if (t > 0) s_Delayed.Add((obj, Time.s_Time + t));
-      else if (!s_ToDestroy.Contains(obj)) s_ToDestroy.Add(obj);
+      if (!s_ToDestroy.Contains(obj)) s_ToDestroy.Add(obj);
+    }
+
+    // Destroys at once the scene's root objects (not the prefab assets; with keepDontDestroy, not those marked DontDestroyOnLoad).
+    static void DestroyRoots(bool keepDontDestroy)
+    {
+      foreach (GameObject go in s_Objects.ToArray())
+        if (!go.m_Destroyed && go.transform.m_Parent == null && !(keepDontDestroy && go.m_DontDestroy) && !go.IsAsset) DestroyNow(go);
     }
 
     static void RunDestroys()
     {
-      for (int i = 0; i < s_Delayed.Count; i++)
-        if (s_Delayed[i].at <= Time.s_Time + 1e-5) { s_ToDestroy.Add(s_Delayed[i].obj); s_Delayed.RemoveAt(i--); }
       while (s_ToDestroy.Count > 0)
       {
         Object[] list = s_ToDestroy.ToArray();

@@ -12,12 +12,7 @@ namespace UnityEngine
     internal Transform m_Transform;
     internal bool m_ActiveSelf = true, m_Activated, m_AssetRoot, m_DontDestroy;
 
-    public GameObject() : this("New Game Object") { }
     public GameObject(string name) : this(name, typeof(Transform), true) { EngineHost.Refresh(this); }
-    public GameObject(string name, params Type[] components) : this(name)
-    {
-      foreach (Type t in components) AddComponent(t);
-    }
     // A prefab asset: never awake, never in the scene; children parented under it are assets too.
     internal GameObject(string name, bool asset) : this(name, typeof(Transform), true) { m_AssetRoot = asset; }
     internal GameObject(string name, Type transformType, bool active)
@@ -37,7 +32,6 @@ namespace UnityEngine
     public bool activeSelf => m_ActiveSelf;
     public bool activeInHierarchy => m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.m_GameObject.activeInHierarchy);
     internal bool IsAsset => m_AssetRoot || (m_Transform.m_Parent != null && m_Transform.m_Parent.m_GameObject.IsAsset);
-    public bool CompareTag(string tag) => this.tag == tag;
 
     public void SetActive(bool value)
     {
@@ -47,7 +41,7 @@ namespace UnityEngine
     }
 
     public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-    public Component GetComponent(Type type)
+    internal Component GetComponent(Type type)
     {
       foreach (Component c in m_Components)
         if (!c.m_Destroyed && type.IsInstanceOfType(c)) return c;
@@ -65,7 +59,7 @@ namespace UnityEngine
       T[] all = GetComponentsInChildren<T>(includeInactive);
       return all.Length > 0 ? all[0] : default;
     }
-    public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+    internal T[] GetComponentsInChildren<T>(bool includeInactive)
     {
       var list = new List<T>();
       Collect(this, includeInactive, list);
@@ -78,7 +72,7 @@ namespace UnityEngine
         if (!c.m_Destroyed && c is T t) list.Add(t);
       foreach (Transform ch in go.m_Transform.m_Children) Collect(ch.m_GameObject, includeInactive, list);
     }
-    public T GetComponentInParent<T>()
+    internal T GetComponentInParent<T>()
     {
       for (Transform t = m_Transform; t != null; t = t.m_Parent)
         if (t.m_GameObject.activeInHierarchy && t.m_GameObject.GetComponent(typeof(T)) is T found) return found;
@@ -105,7 +99,7 @@ namespace UnityEngine
       return c;
     }
 
-    public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+    internal void SendMessage(string methodName, object value, SendMessageOptions options)
     {
       bool found = false;
       foreach (Component c in m_Components.ToArray())
@@ -113,6 +107,5 @@ namespace UnityEngine
       if (!found && options == SendMessageOptions.RequireReceiver)
         Console.Error.WriteLine("SendMessage " + methodName + " has no receiver!");
     }
-    public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
   }
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
 
   public static class GUI
   {
-    public static void Label(Rect position, string text) => EngineHost.AddGuiLabel(text);
     public static void Label(Rect position, string text, GUIStyle style) => EngineHost.AddGuiLabel(text);
   }
 }

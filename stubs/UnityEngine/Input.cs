@@ -3,10 +3,9 @@ namespace UnityEngine
 {
   public static class Input
   {
-    internal static bool s_Down, s_PendingDown, s_PendingUp, s_DownEdge, s_UpEdge, s_Held;
+    internal static bool s_Down, s_PendingDown, s_PendingUp, s_DownEdge, s_UpEdge;
     internal static Vector3 s_Pos, s_PendingPos;
     public static Vector3 mousePosition => s_Pos;
-    public static bool GetMouseButton(int button) => button == 0 && s_Held;
     public static bool GetMouseButtonDown(int button) => button == 0 && s_DownEdge;
     public static bool GetMouseButtonUp(int button) => button == 0 && s_UpEdge;
 
@@ -23,11 +22,10 @@ namespace UnityEngine
       s_Pos = s_PendingPos;
       s_DownEdge = s_PendingDown; s_UpEdge = s_PendingUp;
       s_PendingDown = s_PendingUp = false;
-      s_Held = s_Down || s_DownEdge;
     }
     internal static void Reset()
     {
-      s_Down = s_PendingDown = s_PendingUp = s_DownEdge = s_UpEdge = s_Held = false;
+      s_Down = s_PendingDown = s_PendingUp = s_DownEdge = s_UpEdge = false;
       s_Pos = s_PendingPos = Vector3.zero;
     }
   }

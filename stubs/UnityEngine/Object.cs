@@ -21,8 +21,7 @@ namespace UnityEngine
     public override bool Equals(object o) => o is Object x ? this == x : o == null && IsNull(this);
     public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
 
-    public static void Destroy(Object obj) => Destroy(obj, 0);
-    public static void Destroy(Object obj, float t) { if (!IsNull(obj)) EngineHost.ScheduleDestroy(obj, t); }
+    public static void Destroy(Object obj) { if (!IsNull(obj)) EngineHost.ScheduleDestroy(obj); }
 
     public static void DontDestroyOnLoad(Object target)
     {
@@ -50,11 +49,6 @@ namespace UnityEngine
     public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays, null);
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, true, (position, rotation));
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone(original, parent, true, (position, rotation));
-    public static Object Instantiate(Object original) => Clone(original, null, false, null);
-    public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false, null);
-    public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) => Clone(original, parent, worldPositionStays, null);
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, true, (position, rotation));
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Clone(original, parent, true, (position, rotation));
 
     static Object Clone(Object original, Transform parent, bool worldStays, (Vector3 pos, Quaternion rot)? place)
     {
@@ -114,7 +108,7 @@ namespace UnityEngine
         foreach (FieldInfo f in ty.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
         {
           if (f.IsDefined(typeof(NonSerializedAttribute)) || (f.IsInitOnly && !engine)) continue;
-          if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+          if (!engine && !f.IsPublic) continue;
           if (!engine && !Serialized(f.FieldType)) continue;
           f.SetValue(to, CopyValue(f.GetValue(from), map, engine));
         }

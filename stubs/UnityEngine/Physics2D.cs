@@ -182,13 +182,13 @@ namespace UnityEngine
         if (a.isTrigger || b.isTrigger)
         {
           if (again) continue;
-          if (a != null && b != null) a.gameObject.SendMessage("OnTriggerEnter2D", b, SendMessageOptions.DontRequireReceiver);
-          if (a != null && b != null) b.gameObject.SendMessage("OnTriggerEnter2D", a, SendMessageOptions.DontRequireReceiver);
+          a.gameObject.SendMessage("OnTriggerEnter2D", b, SendMessageOptions.DontRequireReceiver);
+          b.gameObject.SendMessage("OnTriggerEnter2D", a, SendMessageOptions.DontRequireReceiver);
           continue;
         }
         string message = again ? "OnCollisionStay2D" : "OnCollisionEnter2D";
-        if (a != null && b != null) a.gameObject.SendMessage(message, Describe(b, p, -n), SendMessageOptions.DontRequireReceiver);
-        if (a != null && b != null) b.gameObject.SendMessage(message, Describe(a, p, n), SendMessageOptions.DontRequireReceiver);
+        a.gameObject.SendMessage(message, Describe(b, p, -n), SendMessageOptions.DontRequireReceiver);
+        b.gameObject.SendMessage(message, Describe(a, p, n), SendMessageOptions.DontRequireReceiver);
       }
     }
 

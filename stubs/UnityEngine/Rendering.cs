@@ -52,7 +52,6 @@ namespace UnityEngine
     public Color startColor = Color.white, endColor = Color.white;
     public int positionCount { get => m_Positions.Length; set => System.Array.Resize(ref m_Positions, value); }
     public void SetPosition(int index, Vector3 position) => m_Positions[index] = position;
-    public Vector3 GetPosition(int index) => m_Positions[index];
   }
 
   public class TextMesh : Component

@@ -33,8 +33,6 @@ namespace UnityEngine
 
     public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
-    public static Object Load(string path) { return Load(path, typeof(Object)); }
-
     /// <summary>Every asset of the type in the folder and its sub-folders, in path order.</summary>
     public static T[] LoadAll<T>(string path) where T : Object
     {

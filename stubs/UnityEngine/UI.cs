@@ -22,8 +22,6 @@ namespace UnityEngine.Events
   {
     internal List<TAction> m_Listeners = new List<TAction>();
     public void AddListener(TAction call) => m_Listeners.Add(call);
-    public void RemoveListener(TAction call) => m_Listeners.Remove(call);
-    public void RemoveAllListeners() => m_Listeners.Clear();
   }
 
   public class UnityEvent : UnityEventBase<UnityAction>

@@ -17,7 +17,6 @@ namespace UnityEngine
   public class AnimationCurve
   {
     public Keyframe[] keys;
-    public AnimationCurve() { }
     public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
     public float Evaluate(float time)
@@ -36,19 +35,11 @@ namespace UnityEngine
 
   public struct LayerMask
   {
-    public int value;
-    public static implicit operator int(LayerMask mask) => mask.value;
-    public static implicit operator LayerMask(int value) => new LayerMask { value = value };
-
     public static int NameToLayer(string layerName)
     {
       switch (layerName)
       {
         case "Default": return 0;
-        case "TransparentFX": return 1;
-        case "Ignore Raycast": return 2;
-        case "Water": return 4;
-        case "UI": return 5;
         case "Player": return 8;
         default: return -1;
       }
