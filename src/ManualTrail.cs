@@ -13,15 +13,21 @@ public class ManualTrail : MonoBehaviour
 
 	private List<Vector3> m_Points = new List<Vector3>();
 
+	private LineRenderer m_Line;
+
 	public float offset
 	{
 		get { return m_Offset; }
 		set { m_Offset = value; }
 	}
 
+	void Awake()
+	{
+		m_Line = GetComponent<LineRenderer>();
+	}
+
 	void Update()
 	{
-		LineRenderer tLine = GetComponent<LineRenderer>();
 		for(int tI = 0; tI < m_Points.Count; tI++)
 		{
 			m_Points[tI] += Vector3.down * (m_Offset * Time.deltaTime);
@@ -32,10 +38,10 @@ public class ManualTrail : MonoBehaviour
 			m_Points.RemoveAt(0);
 		}
 
-		tLine.positionCount = m_Points.Count;
+		m_Line.positionCount = m_Points.Count;
 		for(int tI = 0; tI < m_Points.Count; tI++)
 		{
-			tLine.SetPosition(tI, m_Points[tI]);
+			m_Line.SetPosition(tI, m_Points[tI]);
 		}
 	}
 
