@@ -1,12 +1,9 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 /// <summary>Jobs 10 and 11: achievements, checked during a round and at its end, and the skins they unlock.</summary>
-public class ProgressTests : Play
+public class ProgressTests : Playing
 {
-  static readonly string[] Lose = { "touch 0 -1", "wait 0.05", "move 2.5 -1" }; // the middle block falls on the bubble
-
   [Fact]
   public void AchievementsAreCheckedAtARoundsEndAndDuringIt()
   {
@@ -14,11 +11,12 @@ public class ProgressTests : Play
     PlayerPrefs.SetInt("Skin_Monster_Cat", 1); // no skin reward in the way
     VoodooSauce.RewardedVideoAvailable = false;
     Start();
-    string end = Do("wait 1", "press Play") + Do(Lose) + Do(Enumerable.Repeat(new[] { "wait 0.25", "show" }, 16).SelectMany(c => c).ToArray());
+    string end = Do("wait 1", "press Play") + LoseARound();
     Assert.Equal(1, PlayerPrefs.GetInt("Ach_DeadCount"));
-    string during = Do("move 0 -1", "wait 0.5", "press Continue", "wait 1", "press Play", "wait 13", "show"); // held still, ten blocks stack on the ball
-    Assert.Contains("Bonus: 10 blocks stacked!", during);
+    Do("wait 1.1", "press Continue", "wait 1", "press Play", "release"); // let go: held still, ten blocks stack on the ball
+    Assert.Contains("Bonus: 10 blocks stacked!", Until("blocks stacked!", 80, "wait 0.25", "show"));
     Assert.Equal(1, PlayerPrefs.GetInt("Ach_Stack"));
+    Assert.DoesNotContain("blocks stacked!", Do("wait 1.5", "show", "wait 1", "show")); // once, though it stays done
     Assert.Contains("Bonus: 10 rounds lost!", end);
   }
 
@@ -29,7 +27,7 @@ public class ProgressTests : Play
     PlayerPrefs.SetInt("Ach_DeadCount", 1);
     VoodooSauce.RewardedVideoAvailable = false;
     Start();
-    string first = Do("wait 1", "press Play") + Do(Lose) + Do("wait 5", "show");
+    string first = Do("wait 1", "press Play") + LoseARound() + Do("wait 1", "show");
     Assert.Contains("RewardText: New skin!\nRewardImage (Ball_Red)\n[Next]", first);
     Assert.DoesNotContain("[Continue]", first); // due 1 s after the end, but time stands
     Assert.Contains("RewardImage (Monster_Cat)", Do("press Next", "show"));
