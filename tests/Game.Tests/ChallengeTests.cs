@@ -57,4 +57,14 @@ public class ChallengeTests : Playing
     Assert.Contains("Challenge passed!", PassTheFirst());
     Assert.Equal(1, PlayerPrefs.GetInt("ChallengeCount"));
   }
+
+  [Fact]
+  public void ChallengeThatHidesItsScoreLeavesTheBestScore()
+  {
+    VoodooSauce.RewardedVideoAvailable = false;
+    Start();
+    Do("wait 0.5", "press Challenges", "wait 0.5", "press ChallengeEntry 2", "press Play", "touch 0 -1", "wait 3"); // the first block scores
+    Assert.Contains("ChallengeFailure", LoseARound("ChallengeFailure"));
+    Assert.False(PlayerPrefs.HasKey("BestScore"));
+  }
 }

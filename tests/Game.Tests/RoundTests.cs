@@ -21,6 +21,8 @@ public class RoundTests : Play
   static void Spawn(string _Pattern, float _X, float _Y) =>
     UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/Patterns/Default/" + _Pattern), new Vector3(_X, _Y), Quaternion.identity);
 
+  static Color Sky() => UnityEngine.Object.FindObjectOfType<MainCamera>().m_Background.material.GetColor("_FirstColor");
+
   static float X(string _Shown, string _Name) => float.Parse(Line(_Shown, _Name + " ").Split(' ')[1], CultureInfo.InvariantCulture);
 
   [Fact]
@@ -32,12 +34,14 @@ public class RoundTests : Play
     Assert.DoesNotContain("Rain", first);
     Assert.DoesNotContain("[Play]", first);
     Assert.Contains("Level: 1", first);
+    Color sky = Sky();
     string hit = Do("wait 2.7", "show");
     Assert.Contains("sound: Weak_Hit\nvibrate", hit);
     Assert.Contains("Score: 1", hit);
     Assert.Contains("ScoreEffect(Clone): +1", hit);
     Assert.Contains("Rain 0 0", hit);
     Assert.Contains("Level: 2", Do("wait 5.5", "show"));
+    Assert.NotEqual(sky, Sky()); // the background colours moved on
   }
 
   [Fact]
