@@ -45,6 +45,17 @@ public class RoundTests : Play
   }
 
   [Fact]
+  public void BlockSweptPastASideScores()
+  {
+    Start("Sounds");
+    Do("wait 1", "press Play", "touch 0 -1", "wait 0.05");
+    string swept = string.Concat(Enumerable.Range(0, 12).Select(i => Do("move -2.5 1", "wait 0.2", "move 2.5 1", "wait 0.2")));
+    int sides = Regex.Matches(swept, "sound: Object_OutOfScreen").Count, hits = Regex.Matches(swept, "sound: \\w+_Hit").Count;
+    Assert.True(sides > 0);
+    Assert.Contains("Score: " + (hits + sides) + "\n", Do("show")); // +1 a hit, +1 a side
+  }
+
+  [Fact]
   public void CoinTouchedByTheBallIsSaved()
   {
     Start();
