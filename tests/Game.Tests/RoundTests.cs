@@ -165,6 +165,17 @@ public class RoundTests : Play
   }
 
   [Fact]
+  public void SweeperTouchedByTheBallStopsSweeping()
+  {
+    Start();
+    Do("wait 1", "press Play");
+    Spawn("Sweeper", 0, 2.7f); // sweeps from the left and meets the still ball at about x 0
+    string touched = Do("wait 1", "show"), later = Do("wait 0.5", "show");
+    Assert.Contains("Score: 1", touched);
+    Assert.Equal(X(touched, "Sweeper"), X(later, "Sweeper"));
+  }
+
+  [Fact]
   public void PatternPiecesMoveSpawnAndScore()
   {
     Start();
