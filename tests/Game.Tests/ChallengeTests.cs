@@ -67,4 +67,12 @@ public class ChallengeTests : Playing
     Assert.Contains("ChallengeFailure", LoseARound("ChallengeFailure"));
     Assert.False(PlayerPrefs.HasKey("BestScore"));
   }
+
+  [Fact]
+  public void BossLosesLifeToTheBulletsTheBallSendsBack()
+  {
+    Start();
+    Do("wait 0.5", "press Challenges", "wait 0.5", "press Hard", "wait 0.1", "press ChallengeEntry 2", "press Play");
+    Assert.Contains("LifeBar (Bar) 80%", Do("touch 0 -1", "wait 0.05", "move 0 1", "wait 6", "show")); // the ball held in the bullets' way
+  }
 }
