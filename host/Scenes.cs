@@ -109,13 +109,7 @@ public static partial class Scenes
     return canvas;
   }
 
-  static RectTransform Ui(string name, Transform parent)
-  {
-    GameObject go = new GameObject(name);
-    RectTransform rt = go.AddComponent<RectTransform>();
-    if (parent != null) rt.SetParent(parent, false);
-    return rt;
-  }
+  static RectTransform Ui(string name, Transform parent) => Obj(name, parent).AddComponent<RectTransform>();
 
   static Text Txt(string name, Transform parent, string text = "")
   {

@@ -30,9 +30,12 @@ namespace UnityEngine
     public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
     public Vector3 InverseTransformPoint(Vector3 p)
     {
-      Vector3 s = lossyScale, l = Quaternion.Inverse(rotation) * (p - position);
-      return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
+      return Divide(Quaternion.Inverse(rotation) * (p - position), lossyScale);
     }
+
+    // Component by component, 0 where the divisor is 0.
+    static Vector3 Divide(Vector3 a, Vector3 b)
+      => new Vector3(b.x == 0 ? 0 : a.x / b.x, b.y == 0 ? 0 : a.y / b.y, b.z == 0 ? 0 : a.z / b.z);
     public void Rotate(Vector3 axis, float angle) => m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis);
 
     public Transform parent { get => m_Parent; set => SetParent(value, true); }
@@ -65,8 +68,7 @@ namespace UnityEngine
       if (worldPositionStays)
       {
         position = pos; rotation = rot;
-        Vector3 ps = p == null ? Vector3.one : p.lossyScale;
-        m_LocalScale = new Vector3(ps.x == 0 ? 0 : scale.x / ps.x, ps.y == 0 ? 0 : scale.y / ps.y, ps.z == 0 ? 0 : scale.z / ps.z);
+        m_LocalScale = Divide(scale, p == null ? Vector3.one : p.lossyScale);
       }
       EngineHost.Refresh(m_GameObject);
     }
