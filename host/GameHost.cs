@@ -73,15 +73,19 @@ public static class GameHost
     }
     GameObject go = found[n - 1];
     Selectable s = go.GetComponent<Selectable>();
-    if (s != null && !s.interactable)
-      Console.WriteLine(name + " is not interactable");
-    else if (s is Button b)
-      b.onClick.Invoke();
-    else if (s is Toggle t)
-      t.isOn = true;
-    else
-      foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>())
-        h.OnPointerDown(new PointerEventData());
+    try
+    {
+      if (s != null && !s.interactable)
+        Console.WriteLine(name + " is not interactable");
+      else if (s is Button b)
+        b.onClick.Invoke();
+      else if (s is Toggle t)
+        t.isOn = true;
+      else
+        foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>())
+          h.OnPointerDown(new PointerEventData());
+    }
+    catch (Exception e) { EngineHost.Report("press " + name, e); } // as the event system: logged, and the game goes on
   }
 
   /// <summary>

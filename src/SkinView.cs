@@ -104,11 +104,14 @@ public class SkinView : SingletonMB<SkinView>
 				toggle.isOn = true;
 			}
 
-			// The bool is ignored, so a toggle turning off also calls SelectSkin. The grouped
-			// toggle turning on fires last, so its skin is the one kept.
+			// Only a toggle turning on selects its skin: the old list's entries, still in the group
+			// until their deferred Destroy, turn off without selecting theirs under the new category.
 			toggle.onValueChanged.AddListener( (bool a) => 
 			{
-				SelectSkin( data );
+				if(a)
+				{
+					SelectSkin( data );
+				}
 			});
 		}
 	}

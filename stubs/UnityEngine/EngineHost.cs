@@ -283,6 +283,6 @@ namespace UnityEngine
       return true;
     }
 
-    internal static void Report(string where, Exception e) => Console.Error.WriteLine("Exception in " + where + ": " + e);
+    public static void Report(string where, Exception e) => Console.Error.WriteLine("Exception in " + where + ": " + e);
   }
 }

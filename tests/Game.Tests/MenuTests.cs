@@ -47,12 +47,14 @@ public class MenuTests : Play
   public void SkinsMenuListsExplainsUnlocksAndAppliesSkins()
   {
     Start();
-    string monsters = Do("wait 1", "press Skins", "wait 0.5", "show");
+    string monsters = Do("wait 1", "press Skins", "press Unlock", "wait 0.5", "show"); // Unlock with no choice throws, and the game goes on
     Assert.Contains("[SkinEntry(Clone)] on (Monster_Default)\n[SkinEntry(Clone)] (Monster_Cat)\nLocked (Lock)", monsters);
     Assert.Contains("Description: Lose 10 rounds", Do("press SkinEntry 2", "wait 0.1", "show"));
     Assert.Matches(@"\nMonster \S+ \S+ \(Monster_Cat\)", Do("press Unlock", "wait 0.1", "show"));
     Assert.Equal("Skin_Monster_Cat", PlayerPrefs.GetString("CurrentDieZoneSkin"));
     Assert.Contains("[SkinEntry(Clone)] (Ball_Red)\nLocked (Lock)", Do("press Circle", "wait 0.1", "show"));
-    Assert.Contains("Title: Protect the bubble", Do("press Exit", "wait 0.5", "show"));
+    Assert.Contains("Title: Protect the bubble", Do("press Monster", "wait 0.1", "press Exit", "wait 0.5", "show"));
+    Assert.Matches(@"\nPlayer \S+ \S+ \(Ball_Default\)\n(.*\n)*Monster \S+ \S+ \(Monster_Cat\)", Do("press Play", "wait 0.2", "show"));
+    Assert.Equal("Skin_Ball_Default", PlayerPrefs.GetString("CurrentCircleSkin"));
   }
 }
