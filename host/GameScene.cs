@@ -14,7 +14,7 @@ public static partial class Scenes
     MainCamera main = camera.AddComponent<MainCamera>();
     main.m_Background = Mesh("Background", camera.transform, 0f, 0f, 20f);
     main.m_Rain = Obj("Rain", camera.transform, 0f, 0f, 10f);
-    main.m_Rain.AddComponent<ParticleSystem>().Play();
+    main.m_Rain.AddComponent<ParticleSystem>();
     main.m_Rain.SetActive(false);
     main.m_RiseUpBackground = Mesh("RiseUpBackground", camera.transform, 0f, 0f, 19f).gameObject;
     main.m_TopFeverColor = new Color(1f, 0.4f, 0.2f);
@@ -81,6 +81,7 @@ public static partial class Scenes
     dieZone.m_TrailEffect = trail.AddComponent<ManualTrail>();
     dieZone.m_TrailEffect.offset = 2f;
     dieZone.m_DieEffect = Obj("DieEffect", z).AddComponent<ParticleSystem>();
+    dieZone.m_DieEffect.playOnAwake = false;
     dieZone.m_Ground = SpriteObj("Ground", z, 0f, -1.2f, "Ground").transform;
     dieZone.m_DestGround = Obj("DestGround", z, 0f, -4f).transform;
     dieZone.m_GroundDuration = 1f;

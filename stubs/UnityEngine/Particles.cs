@@ -7,9 +7,16 @@ namespace UnityEngine
     Vector3 m_ShapeRotation;
     MinMaxCurve m_ForceX, m_ForceY;
 
-    public bool isPlaying { get; private set; }
-    public void Play() => isPlaying = true;
-    public void Stop() => isPlaying = false;
+    bool m_Playing;
+    float m_PlayedAt;
+    public bool playOnAwake = true, loop = true;
+    public float duration = 5;
+
+    // Plays from its creation (and each activation) unless set not to; a non-looping one stops after its duration.
+    void OnEnable() { if (playOnAwake) Play(); }
+    public bool isPlaying => m_Playing && (loop || Time.time - m_PlayedAt < duration);
+    public void Play() { m_Playing = true; m_PlayedAt = Time.time; }
+    public void Stop() => m_Playing = false;
 
     public MainModule main => new MainModule { m_System = this };
     public ShapeModule shape => new ShapeModule { m_System = this };

@@ -39,6 +39,7 @@ public class RoundTests : Play
     Assert.Contains("sound: Weak_Hit\nvibrate", hit);
     Assert.Contains("Score: 1", hit);
     Assert.Contains("ScoreEffect(Clone): +1", hit);
+    Assert.Contains("\nHit(Clone) ", hit);
     Assert.Contains("Rain 0 0", hit);
     Assert.Contains("Level: 2", Do("wait 5.5", "show"));
     Assert.NotEqual(sky, Sky()); // the background colours moved on

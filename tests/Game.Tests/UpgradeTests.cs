@@ -12,6 +12,7 @@ public class UpgradeTests : Play
     Assert.Contains("Coins: 5\n", shown);
     Assert.Contains("[Upgrade] off\nUpgradeCount: 50\nUpgradeRing (Ring) 90%\n", shown);
     Assert.Contains("\nForest -2.25 -4.7 (Forest)\n", shown);
+    Assert.Contains("\nPop(Clone) -2.25 -4.7\n", shown);
     Assert.Equal(1, PlayerPrefs.GetInt("BackgroundValidated")); // the pop was played for it
   }
 

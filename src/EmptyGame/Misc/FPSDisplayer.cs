@@ -18,7 +18,7 @@ namespace EmptyGame.Misc
         {
             // Exponential moving average with weight 0.1: a frame of 0.033 s on an average of
             // 0.016 s moves it to about 0.0177 s.
-            deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
+            deltaTime += (Time.unscaledDeltaTime - deltaTime) * 0.1f;
         }
 
         void OnGUI()
