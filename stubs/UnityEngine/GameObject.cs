@@ -29,7 +29,6 @@ namespace UnityEngine
     public GameObject gameObject => this;
     public string tag { get; set; } = "Untagged";
     public int layer { get; set; }
-    public bool activeSelf => m_ActiveSelf;
     public bool activeInHierarchy => m_ActiveSelf && (m_Transform.m_Parent == null || m_Transform.m_Parent.m_GameObject.activeInHierarchy);
     internal bool IsAsset => m_AssetRoot || (m_Transform.m_Parent != null && m_Transform.m_Parent.m_GameObject.IsAsset);
 

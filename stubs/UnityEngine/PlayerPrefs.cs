@@ -35,7 +35,6 @@ namespace UnityEngine
     public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
     public static void SetInt(string key, int value) => Set(key, value);
     public static void SetString(string key, string value) => Set(key, value);
-    public static void DeleteAll() { Values.Clear(); Save(); }
     static void Save() { var values = Values; File.WriteAllText(s_Path, JsonSerializer.Serialize(values)); }
   }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (2D physics): OnBecameVisible, sent once a renderer's bounds first meet Camera.main's view.
+// Stand-in for the Unity engine (renderer visibility): OnBecameVisible, sent once a renderer's bounds first meet Camera.main's view.
 using System;
 using System.Collections.Generic;
 

@@ -36,6 +36,7 @@ public class ChallengeTests : Playing
     string won = PassTheFirst();
     Assert.Contains("sound: SuccessChallenge", won);
     Assert.Contains("ChallengeResult: Challenge passed!\n[Continue]", won);
+    Assert.Matches(@"GameAnalytics: Complete game \d+", won);
     Assert.Equal(1, PlayerPrefs.GetInt("Challenge_Easy_1"));
     Assert.Equal(1, PlayerPrefs.GetInt("ChallengeCount"));
     Assert.Contains("(ChallengeEntry) #4CCC4C\nText: 1\n", Do("press Continue", "wait 0.1", "show"));

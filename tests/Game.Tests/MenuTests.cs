@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 2 and 12: the start, the daily reward and the skins menu; the daily streak.</summary>
+/// <summary>The start, the daily reward and the skins menu; the daily streak.</summary>
 public class MenuTests : Play
 {
   [Fact]

@@ -21,7 +21,7 @@ public abstract class Play : IDisposable
     Environment.SetEnvironmentVariable("COHORT", null);
     VoodooSauce.RewardedVideoAvailable = true;
     VoodooSauce.Premium = false;
-    Pattern.s_SpeedMultiplier = 1f; // a new session: a test left in a speed challenge keeps it
+    Pattern.s_SpeedMultiplier = 1f; // a fresh start: a test left in a speed challenge keeps it
     Console.SetOut(m_Out);
   }
 

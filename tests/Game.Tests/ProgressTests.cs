@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 and 11: achievements, checked during a round and at its end, and the skins they unlock.</summary>
+/// <summary>Achievements, checked during a round and at its end, and the skins they unlock.</summary>
 public class ProgressTests : Playing
 {
   [Fact]

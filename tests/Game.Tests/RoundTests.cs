@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 3 to 9: a normal round, its coins, its end, the save-me offer, stacking, bonuses and pattern
+/// A normal round, its coins, its end, the save-me offer, stacking, bonuses and pattern
 /// pieces; the rules of the offer, the best score and the power's end. Held still at 0 -1 the ball
 /// knocks the first block (+1) and stacks the falling ones on it; parked at x 2 it knocks one block
 /// and the middle one ends the round at about 3.3 s.
@@ -79,6 +79,10 @@ public class RoundTests : Play
     Assert.DoesNotContain("[Continue]", end);
     Assert.Contains("Title: Protect", Do("wait 0.5", "press Continue", "wait 0.5", "show"));
     Assert.Equal(new[] { 1, 1, 1 }, new[] { PlayerPrefs.GetInt("BestScore"), PlayerPrefs.GetInt("DeadCount"), PlayerPrefs.GetInt("ScoreSum") });
+    VoodooSauce.Premium = true;
+    string premium = Do("move 0 -1") + Do(Park) + Do("wait 4");
+    Assert.Contains("OnGameFinished False 1", premium);
+    Assert.DoesNotContain("ShowInterstitial", premium);
   }
 
   [Fact]

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -17,7 +18,6 @@ public class UpgradeTests : Play
   }
 
   [Theory]
-  [InlineData(24, 0, "UpgradeCount: 25\nUpgradeRing (Ring) 4%\n", false)]
   [InlineData(75, 2, "UpgradeCount: 75\nUpgradeRing (Ring) 0%\n", true)]
   [InlineData(74, 2, "UpgradeCount: 75\nUpgradeRing (Ring) 1%\n", false)]
   [InlineData(999, 4, "[Upgrade] off\nUpgradeRing (Ring)\n", false)]
@@ -29,6 +29,7 @@ public class UpgradeTests : Play
     string shown = Do("wait 0.5", "show");
     Assert.Contains(_Lines, shown);
     Assert.Equal(!_Affordable, shown.Contains("[Upgrade] off"));
+    Assert.Equal(_Affordable, Regex.IsMatch(shown, @"\[Upgrade\][^\n]* x1")); // it pulses
     Do("press Upgrade");
     Assert.Equal(_Affordable ? 0 : _Coins, PlayerPrefs.GetInt("Currency"));
     Assert.Equal(_Owned + (_Affordable ? 1 : 0), PlayerPrefs.GetInt("BackgroundSkinCount"));

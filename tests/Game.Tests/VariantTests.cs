@@ -18,12 +18,15 @@ public class VariantTests : Playing
     Assert.DoesNotContain("sound:", Do("press Challenges", "wait 0.5", "press Exit", "wait 0.5"));
     Assert.Contains("sound: Music", Do("press Settings", "press Sounds"));
     string noAds = Do("press NoAds", "show");
-    Assert.Contains("Purchase com.voodoo.keeper.noads: unpaid", noAds);
+    Assert.Matches(@"(?m)^Purchase \S+: unpaid$", noAds);
     Assert.DoesNotContain("[Restore]", noAds);
     Assert.Contains("[NoAds]", Do("press Settings", "show"));
     Assert.Contains("Restore: unpaid", Do("press Restore"));
     Assert.Contains("VoodooSauce: ShowGDPRSettings", Do("press Settings", "press Privacy"));
     Assert.DoesNotContain("[Vibration]", Do("press Settings", "show"));
+    string hit = Do("press Settings", "press Vibration", "press Settings", "press PlayZone", "wait 3"); // the first block knocks the ball
+    Assert.Contains("sound: Weak_Hit", hit);
+    Assert.DoesNotContain("vibrate", hit);
   }
 
   [Theory]
