@@ -147,6 +147,8 @@ public class Player : SingletonMB<Player>
             SingletonMB<FlashView>.Instance.Flash();
             m_Time = Time.time;
             m_IsDying = true;
+            // A finger still held at the end is let go, so the next round's touch grabs anew.
+            m_IsDown = false;
         }
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -301,9 +302,9 @@ public class SaveManager : SingletonMB<SaveManager>
     {
         if (PlayerPrefs.HasKey("DailyRewardDate"))
         {
-            // Parsed with the current culture, the same one ToString used when saving. A missing
-            // date reads as now.
-            return DateTime.Parse(PlayerPrefs.GetString("DailyRewardDate"));
+            // Parsed with the invariant culture, the one ToString used when saving, so a change of
+            // the device's region or language reads the same date. A missing date reads as now.
+            return DateTime.Parse(PlayerPrefs.GetString("DailyRewardDate"), CultureInfo.InvariantCulture);
         }
 
         return DateTime.Now;
@@ -311,6 +312,6 @@ public class SaveManager : SingletonMB<SaveManager>
 
     public void SetDailyRewardDate(DateTime _Date)
     {
-        PlayerPrefs.SetString("DailyRewardDate", _Date.ToString());
+        PlayerPrefs.SetString("DailyRewardDate", _Date.ToString(CultureInfo.InvariantCulture));
     }
 }

@@ -59,7 +59,7 @@ public class SkinManager : SingletonMB<SkinManager>
     {
         get
         {
-            return m_CurrentCircleSkin.m_SaveId;
+            return m_CurrentCircleSkin != null ? m_CurrentCircleSkin.m_SaveId : null;
         }
     }
 
@@ -76,7 +76,7 @@ public class SkinManager : SingletonMB<SkinManager>
     {
         get
         {
-            return m_CurrentDieZoneSkin.m_SaveId;
+            return m_CurrentDieZoneSkin != null ? m_CurrentDieZoneSkin.m_SaveId : null;
         }
     }
 

@@ -39,11 +39,13 @@ public class StackManager : SingletonMB<StackManager>
     {
         if (_GamePhase == GamePhase.NORMAL_END || _GamePhase == GamePhase.CHALLENGE_END)
         {
-            if (m_StackActivator != null)
+            if (m_StackEnabled)
             {
                 m_ScoreView.EnableStack(false);
                 m_StackActivator = null;
+                m_StackEnabled = false;
                 m_StackCount = 0;
+                m_ObjectCount = 0;
             }
         }
     }

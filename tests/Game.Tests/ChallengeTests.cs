@@ -70,6 +70,18 @@ public class ChallengeTests : Playing
   }
 
   [Fact]
+  public void StackChallengeEndsAtItsStackAndPaysNoStackAfter()
+  {
+    Start();
+    Do("wait 0.5", "press Challenges", "wait 0.5", "press ChallengeEntry 3", "press Play"); // the ball held still, blocks stack on it
+    Assert.Contains("Challenge passed!", Until("ChallengeSuccess", 40, "wait 0.5") + Do("show"));
+    Assert.Equal(1, PlayerPrefs.GetInt("Challenge_Easy_3"));
+    string later = Do("wait 2", "show"); // the stacked blocks fall after the end
+    Assert.DoesNotContain("Stacked!", later);
+    Assert.Contains("Score: 1\n", later);
+  }
+
+  [Fact]
   public void BossLosesLifeToTheBulletsTheBallSendsBack()
   {
     Start();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -37,7 +38,8 @@ public class MenuTests : Play
   public void DailyStreakMovesOnNextDayAndRestartsAfterAGapOrDaySeven(int _DaysAgo, int _Day, string _Panel)
   {
     PlayerPrefs.SetInt("DailyReward", _Day);
-    PlayerPrefs.SetString("DailyRewardDate", DateTime.Now.AddDays(-_DaysAgo).ToString());
+    PlayerPrefs.SetString("DailyRewardDate", DateTime.Now.AddDays(-_DaysAgo).ToString(CultureInfo.InvariantCulture));
+    CultureInfo.CurrentCulture = new CultureInfo("th-TH"); // the device's region changed since
     Start();
     string[] lines = Do("show").Split('\n', StringSplitOptions.TrimEntries);
     Assert.Equal(_Panel, string.Join(" ", Array.FindAll(lines, l => l.StartsWith("Day:") || l.StartsWith("Reward:"))));
@@ -56,5 +58,13 @@ public class MenuTests : Play
     Assert.Contains("Title: Protect the bubble", Do("press Monster", "wait 0.1", "press Exit", "wait 0.5", "show"));
     Assert.Matches(@"\nPlayer \S+ \S+ \(Ball_Default\)\n(.*\n)*Monster \S+ \S+ \(Monster_Cat\)", Do("press Play", "wait 0.2", "show"));
     Assert.Equal("Skin_Ball_Default", PlayerPrefs.GetString("CurrentCircleSkin"));
+  }
+
+  [Fact]
+  public void SkinsMenuListsBallsWhenTheSavedBallSkinIsGone()
+  {
+    PlayerPrefs.SetString("CurrentCircleSkin", "Skin_Ball_Gone");
+    Start();
+    Assert.Contains("[SkinEntry(Clone)] (Ball_Default)", Do("wait 1", "press Skins", "press Circle", "wait 0.1", "show"));
   }
 }

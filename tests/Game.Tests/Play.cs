@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -13,6 +14,7 @@ public abstract class Play : IDisposable
 {
   readonly string m_PrefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
   readonly TextWriter m_Console = Console.Out;
+  readonly CultureInfo m_Culture = CultureInfo.CurrentCulture;
   StringWriter m_Out = new StringWriter();
 
   protected Play()
@@ -49,6 +51,7 @@ public abstract class Play : IDisposable
   public void Dispose()
   {
     Console.SetOut(m_Console);
+    CultureInfo.CurrentCulture = m_Culture;
     File.Delete(m_PrefsPath);
   }
 }

@@ -77,10 +77,11 @@ public class RoundTests : Play
     Assert.Contains("ShowInterstitial", end);
     Assert.DoesNotContain("\nBubble ", end);
     Assert.DoesNotContain("[Continue]", end);
-    Assert.Contains("Title: Protect", Do("wait 0.5", "press Continue", "wait 0.5", "show"));
+    Assert.Contains("Title: Protect", Do("wait 0.5", "release", "press Continue", "wait 0.5", "show"));
     Assert.Equal(new[] { 1, 1, 1 }, new[] { PlayerPrefs.GetInt("BestScore"), PlayerPrefs.GetInt("DeadCount"), PlayerPrefs.GetInt("ScoreSum") });
     VoodooSauce.Premium = true;
-    string premium = Do("move 0 -1") + Do(Park) + Do("wait 4");
+    Assert.Contains("\nPlayer 0 -1 ", Do(Park.Take(2).Append("wait 0.1").Append("show").ToArray())); // let go on the end screen, the ball starts anew
+    string premium = Do(Park.Skip(2).ToArray()) + Do("wait 4");
     Assert.Contains("OnGameFinished False 1", premium);
     Assert.DoesNotContain("ShowInterstitial", premium);
   }
@@ -107,7 +108,7 @@ public class RoundTests : Play
   {
     Start();
     Assert.Contains("OnGameFinished False 1", Do(Park) + Do("wait 3.6", _Decline));
-    Assert.Contains("[SaveMe]", Do("wait 1.1", "press Continue", "move 0 -1") + Do(Park) + Do("wait 3.6", "show"));
+    Assert.Contains("[SaveMe]", Do("wait 1.1", "release", "press Continue") + Do(Park) + Do("wait 3.6", "show"));
   }
 
   [Theory]
