@@ -5,11 +5,6 @@ public class AchievementChallengeCountData : AchievementData
 {
 	public int m_ChallengeCount;
 
-	public AchievementChallengeCountData()
-	{
-		
-	}
-
 	/// <summary>
 	/// Counts passed challenges from the save, so progress carries over between sessions.
 	/// </summary>

@@ -20,11 +20,6 @@ public class AchievementData : ScriptableObject
 	/// </summary>
 	public bool m_CheckDuringGameplay;
 
-	public AchievementData()
-	{
-		
-	}
-
 	public virtual bool IsAchievementDone()
 	{
 		return false;

@@ -5,11 +5,6 @@ public class AchievementDeadCountData : AchievementData
 {
 	public int m_DeadCount;
 
-	public AchievementDeadCountData()
-	{
-		
-	}
-
 	public override bool IsAchievementDone()
 	{
 		// Counts deaths from the save, so it reaches the target across many runs.

@@ -15,11 +15,6 @@ public class AchievementManager : SingletonMB<AchievementManager>
 	private bool m_GameEval;
 	private float m_Time;
 
-	public AchievementManager()
-	{
-		
-	}
-
 	void Awake()
 	{
 		// Loads every AchievementData under Resources/Data/Achievements.

@@ -5,11 +5,6 @@ public class AchievementPointData : AchievementData
 {
 	public int m_ScoreToReach;
 
-	public AchievementPointData()
-	{
-		
-	}
-
 	public override bool IsAchievementDone()
 	{
 		// Reads the current run's score, not a saved best, so it must be reached in one game.

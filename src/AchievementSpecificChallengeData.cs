@@ -5,11 +5,6 @@ public class AchievementSpecificChallengeData : AchievementData
 {
 	public ChallengeData m_Challenge;
 
-	public AchievementSpecificChallengeData()
-	{
-		
-	}
-
 	public override bool IsAchievementDone()
 	{
 		// Throws if m_Challenge is left unassigned in the asset.

@@ -7,11 +7,6 @@ public class AchievementStackData : AchievementData
 {
 	public int m_StackCount;
 
-	public AchievementStackData()
-	{
-		
-	}
-
 	public override bool IsAchievementDone()
 	{
 		// Reads the live stack count of the current run.

@@ -5,11 +5,6 @@ public class AchievementSurviveData : AchievementData
 {
 	public float m_TimeToSurvive;
 
-	public AchievementSurviveData()
-	{
-		
-	}
-
 	public override bool IsAchievementDone()
 	{
 		// Compares against the elapsed time of the current run.

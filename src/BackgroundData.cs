@@ -11,9 +11,4 @@ public class BackgroundData : ScriptableObject
 	public List<Color> m_FirstColors;
 
 	public List<Color> m_SecondColors;
-
-	public BackgroundData()
-	{
-
-	}
 }

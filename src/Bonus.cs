@@ -6,11 +6,6 @@ public class Bonus : Collectible
 
 	public float m_Duration = 10f;
 
-	public Bonus()
-	{
-		
-	}
-
 	protected override void OnPlayerTouched()
 	{
 		// The message is queued before the effect and before the base class destroys the object.

@@ -15,11 +15,6 @@ public class BonusManager : SingletonMB<BonusManager>
 	/// </summary>
 	private int m_PowerUIIndex = -1;
 
-	public BonusManager()
-	{
-		
-	}
-
 	void Awake()
 	{
 		this.m_BonusContainerView = SingletonMB<BonusContainerView>.Instance;

@@ -9,11 +9,6 @@ public class ChallengeBossData : ChallengeData
 
 	private Boss m_Boss;
 
-	public ChallengeBossData()
-	{
-		
-	}
-
 	public override void StartChallenge()
 	{
 		// The boss spawns at the prefab's own saved position.

@@ -27,11 +27,6 @@ public class ChallengeData : ScriptableObject
 
 	public string m_BackgroundSet = "Default";
 
-	public ChallengeData()
-	{
-		
-	}
-
 	public virtual void StartChallenge()
 	{
 		

@@ -9,11 +9,6 @@ public class ChallengeGravityData : ChallengeData
 
 	private float m_OldGravity;
 
-	public ChallengeGravityData()
-	{
-		
-	}
-
 	public override void StartChallenge()
 	{
 		SingletonMB<GameManager>.Instance.SetRemainingTime(m_TimeToSurvive);

@@ -4,9 +4,4 @@ using UnityEngine;
 public class ChallengePatternData : ScriptableObject
 {
 	public List<GameObject> m_Patterns;
-
-	public ChallengePatternData()
-	{
-		
-	}
 }

@@ -5,11 +5,6 @@ public class ChallengePointData : ChallengeData
 {
 	public int m_PointToReach;
 
-	public ChallengePointData()
-	{
-		
-	}
-
 	public override bool IsChallengeDone()
 	{
 		return SingletonMB<GameManager>.Instance.score >= m_PointToReach;

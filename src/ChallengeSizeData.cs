@@ -7,11 +7,6 @@ public class ChallengeSizeData : ChallengeData
 
 	public float m_TimeToSurvive;
 
-	public ChallengeSizeData()
-	{
-		
-	}
-
 	public override void StartChallenge()
 	{
 		SingletonMB<GameManager>.Instance.SetRemainingTime(m_TimeToSurvive);

@@ -11,11 +11,6 @@ public class ChallengeSpeedData : ChallengeData
 
 	private float m_OldGravity;
 
-	public ChallengeSpeedData()
-	{
-		
-	}
-
 	public override void StartChallenge()
 	{
 		// A static value, so it affects every Pattern until EndChallenge sets it back to 1.

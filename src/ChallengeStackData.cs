@@ -7,11 +7,6 @@ public class ChallengeStackData : ChallengeData
 {
 	public int m_StackToReach;
 
-	public ChallengeStackData()
-	{
-		
-	}
-
 	public override bool IsChallengeDone()
 	{
 		return SingletonMB<StackManager>.Instance.stackCount >= m_StackToReach;

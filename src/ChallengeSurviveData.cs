@@ -5,11 +5,6 @@ public class ChallengeSurviveData : ChallengeData
 {
 	public float m_TimeToSurvive;
 
-	public ChallengeSurviveData()
-	{
-		
-	}
-
 	public override void StartChallenge()
 	{
 		SingletonMB<GameManager>.Instance.SetRemainingTime(m_TimeToSurvive);

@@ -4,11 +4,6 @@ public class Collectible : MonoBehaviour
 {
 	public GameObject m_GatherEffect;
 
-	public Collectible()
-	{
-		
-	}
-
 	/// <summary>
 	/// Only objects tagged "Player" trigger collection.
 	/// </summary>

@@ -14,11 +14,6 @@ public class Currency : MonoBehaviour
 
 	private MainCamera m_MainCamera;
 
-	public Currency()
-	{
-		
-	}
-
 	void Awake()
 	{
 		m_MainCamera = SingletonMB<MainCamera>.Instance;

@@ -6,11 +6,6 @@ using UnityEngine;
 public class DontDestroyOnLoad : MonoBehaviour 
 {
 
-	public DontDestroyOnLoad()
-	{
-	
-	}
-
 	void Start () 
 	{
 		

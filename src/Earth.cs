@@ -12,11 +12,6 @@ public class Earth : SingletonMB<Earth>
 
 	private bool m_Initialized = false;
 
-	public Earth()
-	{
-		
-	}
-
 	/// <summary>
 	/// Shows one background object per earned skin, in list order, and plays a pop on the newest
 	/// skin once.

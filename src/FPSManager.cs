@@ -5,11 +5,6 @@ using UnityEngine;
 /// </summary>
 public class FPSManager : MonoBehaviour
 {
-    public FPSManager()
-    {
-
-    }
-
     void Awake()
     {
         Application.targetFrameRate = 60;

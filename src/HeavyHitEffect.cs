@@ -22,11 +22,6 @@ public class HeavyHitEffect : MonoBehaviour
 
 	private float m_Time;
 
-	public HeavyHitEffect()
-	{
-		
-	}
-
 	/// <summary>
 	/// The sprite stays hidden until Play is called.
 	/// </summary>

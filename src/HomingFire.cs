@@ -22,11 +22,6 @@ public class HomingFire : MonoBehaviour, IActivable
 
 	private Transform m_Target;
 
-	public HomingFire()
-	{
-		
-	}
-
 	void Awake()
 	{
 		this.m_IsActive = false;

@@ -4,11 +4,6 @@ namespace App
 {
 	public class AnalyticsManager
 	{
-		public AnalyticsManager()
-		{
-		    
-		}
-
 		/// <summary>
 		/// Progression events are sent under the single id "game", so starts and completions pair
 		/// up in the dashboard by that name.

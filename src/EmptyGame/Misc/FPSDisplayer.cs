@@ -9,11 +9,6 @@ namespace EmptyGame.Misc
     {
         float deltaTime = 0.0f;
 
-        public FPSDisplayer()
-        {
-
-        }
-
         void Update()
         {
             // Exponential moving average with weight 0.1: a frame of 0.033 s on an average of

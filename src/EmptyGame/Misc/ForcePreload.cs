@@ -3,13 +3,9 @@ using UnityEngine;
 namespace EmptyGame.Misc
 {
 	/// <summary>
-	/// Has no behaviour of its own; only an empty constructor.
+	/// Has no behaviour of its own.
 	/// </summary>
 	public class ForcePreload : MonoBehaviour
 	{
-		public ForcePreload()
-		{
-			
-		}
 	}
 }

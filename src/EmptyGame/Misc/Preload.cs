@@ -5,11 +5,6 @@ namespace EmptyGame.Misc
 {
     public class Preload : MonoBehaviour
     {
-        public Preload()
-        {
-
-        }
-
         void Awake()
         {
             // Only when this is the only loaded scene is build index 1 loaded, so a second copy of
