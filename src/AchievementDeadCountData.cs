@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[CreateAssetMenuAttribute(fileName = "AchievementDeadCountData", menuName = "Keeper data/Achievements/DeadCount")]
+[CreateAssetMenu(fileName = "AchievementDeadCountData", menuName = "Keeper data/Achievements/DeadCount")]
 public class AchievementDeadCountData : AchievementData
 {
 	public int m_DeadCount;

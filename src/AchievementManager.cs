@@ -18,26 +18,26 @@ public class AchievementManager : SingletonMB<AchievementManager>
 	void Awake()
 	{
 		// Loads every AchievementData under Resources/Data/Achievements.
-		this.m_Achievements = Resources.LoadAll<AchievementData>(c_AchievementPath);
+		m_Achievements = Resources.LoadAll<AchievementData>(c_AchievementPath);
 
-		this.m_GameManager = SingletonMB<GameManager>.Instance;
-		this.m_SaveManager = SingletonMB<SaveManager>.Instance;
-		this.m_SkinManager = SingletonMB<SkinManager>.Instance;
-		this.m_ScoreView = SingletonMB<ScoreView>.Instance;
-		this.m_LocalizationManager = SingletonMB<LocalizationManager>.Instance;
-		this.m_GameEval = false;
+		m_GameManager = SingletonMB<GameManager>.Instance;
+		m_SaveManager = SingletonMB<SaveManager>.Instance;
+		m_SkinManager = SingletonMB<SkinManager>.Instance;
+		m_ScoreView = SingletonMB<ScoreView>.Instance;
+		m_LocalizationManager = SingletonMB<LocalizationManager>.Instance;
+		m_GameEval = false;
 
 		// Subscribes without unsubscribing, so GameManager keeps this handler.
-		this.m_GameManager.onPhaseChanged += this.OnPhaseChanged;
+		m_GameManager.onPhaseChanged += OnPhaseChanged;
 	}
 
 	void Update()
 	{
 		// During a game, achievements are checked at most once every 0.5 seconds.
-		if(this.m_GameEval && Time.time - this.m_Time > AchievementManager.c_EvaluationRate)
+		if(m_GameEval && Time.time - m_Time > c_EvaluationRate)
 		{
-			this.m_Time = Time.time;
-			this.Evaluate(true);
+			m_Time = Time.time;
+			Evaluate(true);
 		}
 	}
 
@@ -45,27 +45,27 @@ public class AchievementManager : SingletonMB<AchievementManager>
 	{
 		if(_GamePhase == GamePhase.GAME)
 		{
-			this.m_GameEval = true;
-			this.m_Time = Time.time;
+			m_GameEval = true;
+			m_Time = Time.time;
 		}
 		else if(_GamePhase == GamePhase.NORMAL_END || _GamePhase == GamePhase.CHALLENGE_END)
 		{
-			this.m_GameEval = false;
+			m_GameEval = false;
 			// A final pass at the end of a run includes achievements that skip gameplay checks.
-			this.Evaluate(false);
+			Evaluate(false);
 
 			// Finish up achievement part by giving skins (do it here to avoid mid-game skin giving)
-			this.m_SkinManager.CheckRewards();
+			m_SkinManager.CheckRewards();
 		}
 	}
 
 	public void Evaluate(bool _DuringGameplay)
 	{
-		for(int i = 0; i < this.m_Achievements.Length; ++i)
+		for(int i = 0; i < m_Achievements.Length; ++i)
 		{
-			var achievementData = this.m_Achievements[i];
+			var achievementData = m_Achievements[i];
 			// Achievements share the challenge pass record, keyed by m_SaveId.
-			if(!this.m_SaveManager.HasPassedChallenge(achievementData.m_SaveId))
+			if(!m_SaveManager.HasPassedChallenge(achievementData.m_SaveId))
 			{
 				if(_DuringGameplay && !achievementData.m_CheckDuringGameplay)
 				{
@@ -74,10 +74,10 @@ public class AchievementManager : SingletonMB<AchievementManager>
 
 				if(achievementData.IsAchievementDone())
 				{
-					this.m_ScoreView.QueueBonusText(achievementData.GetUnlockedMessage());
+					m_ScoreView.QueueBonusText(achievementData.GetUnlockedMessage());
 					// Saved completion makes later passes skip it, so each unlock message shows
 					// once.
-					this.m_SaveManager.CompleteAchievement(achievementData.m_SaveId);
+					m_SaveManager.CompleteAchievement(achievementData.m_SaveId);
 				}
 			}
 		}

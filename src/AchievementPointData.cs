@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[CreateAssetMenuAttribute(fileName = "AchievementPointData", menuName = "Keeper data/Achievements/Point")]
+[CreateAssetMenu(fileName = "AchievementPointData", menuName = "Keeper data/Achievements/Point")]
 public class AchievementPointData : AchievementData
 {
 	public int m_ScoreToReach;

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-[CreateAssetMenuAttribute(fileName = "AchievementStackData", menuName = "Keeper data/Achievements/Stack")]
+[CreateAssetMenu(fileName = "AchievementStackData", menuName = "Keeper data/Achievements/Stack")]
 public class AchievementStackData : AchievementData
 {
 	public int m_StackCount;

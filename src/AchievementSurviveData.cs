@@ -1,6 +1,6 @@
 using UnityEngine;
 
-[CreateAssetMenuAttribute(fileName = "AchievementSurviveData", menuName = "Keeper data/Achievements/Survive")]
+[CreateAssetMenu(fileName = "AchievementSurviveData", menuName = "Keeper data/Achievements/Survive")]
 public class AchievementSurviveData : AchievementData
 {
 	public float m_TimeToSurvive;

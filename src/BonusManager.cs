@@ -17,53 +17,53 @@ public class BonusManager : SingletonMB<BonusManager>
 
 	void Awake()
 	{
-		this.m_BonusContainerView = SingletonMB<BonusContainerView>.Instance;
+		m_BonusContainerView = SingletonMB<BonusContainerView>.Instance;
 		SingletonMB<GameManager>.Instance.onPhaseChanged += OnPhaseChanged;
 	}
 
 	void Update()
 	{
-		if(!this.m_IsPowered)
+		if(!m_IsPowered)
 		{
 			return;
 		}
 
-		this.m_PowerTime -= Time.deltaTime;
-		if(this.m_PowerTime > 0f)
+		m_PowerTime -= Time.deltaTime;
+		if(m_PowerTime > 0f)
 		{
-			this.m_BonusContainerView.SetBonusDuration(this.m_PowerUIIndex, this.m_PowerTime);
+			m_BonusContainerView.SetBonusDuration(m_PowerUIIndex, m_PowerTime);
 		}
 		else
 		{
-			this.m_BonusContainerView.UnregisterBonus(this.m_PowerUIIndex);
-			this.EndPower();
+			m_BonusContainerView.UnregisterBonus(m_PowerUIIndex);
+			EndPower();
 		}
 	}
 
 	void OnPhaseChanged(GamePhase _GamePhase)
 	{
 		// BonusContainerView drops the icon itself at the end of a round.
-		if(this.m_IsPowered && (_GamePhase == GamePhase.NORMAL_END || _GamePhase == GamePhase.CHALLENGE_END))
+		if(m_IsPowered && (_GamePhase == GamePhase.NORMAL_END || _GamePhase == GamePhase.CHALLENGE_END))
 		{
-			this.EndPower();
+			EndPower();
 		}
 	}
 
 	public void StartPower(float _Duration)
 	{
-		if(this.m_PowerUIIndex == -1)
+		if(m_PowerUIIndex == -1)
 		{
-			this.m_PowerUIIndex = this.m_BonusContainerView.RegisterBonus(this.m_PowerSprite, _Duration);
+			m_PowerUIIndex = m_BonusContainerView.RegisterBonus(m_PowerSprite, _Duration);
 		}
-		this.m_PowerTime = _Duration;
-		this.m_IsPowered = true;
+		m_PowerTime = _Duration;
+		m_IsPowered = true;
 		SingletonMB<Player>.Instance.SetPowered(true);
 	}
 
 	void EndPower()
 	{
-		this.m_PowerUIIndex = -1;
-		this.m_IsPowered = false;
+		m_PowerUIIndex = -1;
+		m_IsPowered = false;
 		SingletonMB<Player>.Instance.SetPowered(false);
 	}
 }

@@ -25,9 +25,9 @@ public class Currency : MonoBehaviour
 		if(_Collider.gameObject.tag.Equals("Player"))
 		{
 			// Start coroutine
-			this.m_BasePos = m_Transform.position;
+			m_BasePos = m_Transform.position;
 			// Flies toward a point 1 unit left of and 0.5 below the camera's top right corner.
-			this.m_DestPos = new Vector3(m_MainCamera.maxX - 1f, m_MainCamera.maxY - 0.5f, 0f);
+			m_DestPos = new Vector3(m_MainCamera.maxX - 1f, m_MainCamera.maxY - 0.5f, 0f);
 			GameObject.Instantiate(m_GatherEffect, m_BasePos, m_GatherEffect.transform.rotation);
 
 			SingletonMB<SoundManager>.Instance.PlayOneShot("Currency");
@@ -61,6 +61,6 @@ public class Currency : MonoBehaviour
 		SingletonMB<CurrencyView>.Instance.SetCurrency(saveManager.GetCurrency(), true);
 
 		// Destroy
-		Destroy(this.gameObject);
+		Destroy(gameObject);
 	}
 }

@@ -18,26 +18,26 @@ public class Earth : SingletonMB<Earth>
 	/// </summary>
 	public void RefreshSkins()
 	{
-		if(!this.m_Initialized)
+		if(!m_Initialized)
 		{
 			// Lazy setup: references are fetched on first refresh instead of in Awake.
-			this.m_Initialized = true;
-			this.m_Transform = this.transform;
-			this.m_SkinManager = SingletonMB<SkinManager>.Instance;
-			this.m_SaveManager = SingletonMB<SaveManager>.Instance;
+			m_Initialized = true;
+			m_Transform = transform;
+			m_SkinManager = SingletonMB<SkinManager>.Instance;
+			m_SaveManager = SingletonMB<SaveManager>.Instance;
 		}
 
-		int skinCount = this.m_SaveManager.GetBackgroundSkinCount();
+		int skinCount = m_SaveManager.GetBackgroundSkinCount();
 
 
 
 		// Display the old ones
-		for(int i = 0; i < this.m_SkinManager.backgroundSkins.Count; ++i)
+		for(int i = 0; i < m_SkinManager.backgroundSkins.Count; ++i)
 		{
-			BackgroundSkinData backgroundSkinData = this.m_SkinManager.backgroundSkins[i];
+			BackgroundSkinData backgroundSkinData = m_SkinManager.backgroundSkins[i];
 			// Every skin's m_ObjectName must match a direct child name, or Find returns null and
 			// this throws.
-			GameObject backgroundObject = this.m_Transform.Find(backgroundSkinData.m_ObjectName).gameObject;
+			GameObject backgroundObject = m_Transform.Find(backgroundSkinData.m_ObjectName).gameObject;
 
 			// The first skinCount entries are shown, e.g. skinCount 3 shows indices 0 to 2.
 			if(i < skinCount)
@@ -51,10 +51,10 @@ public class Earth : SingletonMB<Earth>
 
 			// The newest skin pops once; validating it in the save stops the pop from repeating on
 			// later refreshes.
-			if(!this.m_SaveManager.IsBackgroundSkinValidated() && i == skinCount - 1)
+			if(!m_SaveManager.IsBackgroundSkinValidated() && i == skinCount - 1)
 			{
-				this.m_SaveManager.ValidateBackgroundSkin();
-				GameObject.Instantiate(this.m_PopEffect, backgroundObject.transform.position, this.m_PopEffect.transform.rotation);
+				m_SaveManager.ValidateBackgroundSkin();
+				GameObject.Instantiate(m_PopEffect, backgroundObject.transform.position, m_PopEffect.transform.rotation);
 			}
 		}
 	}

@@ -27,34 +27,34 @@ public class HeavyHitEffect : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		this.m_Transform = this.transform;
-		this.m_ColorBuffer = Color.white;
-		this.m_Renderer = this.GetComponent<SpriteRenderer>();
-		this.m_Renderer.enabled = false;
+		m_Transform = transform;
+		m_ColorBuffer = Color.white;
+		m_Renderer = GetComponent<SpriteRenderer>();
+		m_Renderer.enabled = false;
 	}
 
 	void Update()
 	{
 		// Before Play, m_Time is 0, so delta is the game time and the object may be destroyed
 		// immediately.
-		float delta = Time.time - this.m_Time;
+		float delta = Time.time - m_Time;
 
-		if(delta < this.m_Duration)
+		if(delta < m_Duration)
 		{
-			float ratio = delta / this.m_Duration;
+			float ratio = delta / m_Duration;
 
-			float curveRatio = this.m_Curve.Evaluate(ratio);
+			float curveRatio = m_Curve.Evaluate(ratio);
 			// Sets the sprite size, so the renderer must use sliced or tiled draw mode for this to
 			// change anything.
-			this.m_Renderer.size = Vector2.Lerp(this.m_StartScale, this.m_EndScale, curveRatio);
+			m_Renderer.size = Vector2.Lerp(m_StartScale, m_EndScale, curveRatio);
 			
 			// The sprite fades out as the curve goes from 0 to 1.
-			this.m_ColorBuffer.a = Mathf.Lerp(1f, 0f, curveRatio);
-			this.m_Renderer.color = this.m_ColorBuffer;
+			m_ColorBuffer.a = Mathf.Lerp(1f, 0f, curveRatio);
+			m_Renderer.color = m_ColorBuffer;
 		}
 		else
 		{
-			Destroy(this.gameObject);
+			Destroy(gameObject);
 		}
 	}
 	
@@ -63,11 +63,11 @@ public class HeavyHitEffect : MonoBehaviour
 	/// </summary>
 	public void Play(float _Percent)
 	{
-		this.m_Time = Time.time;
-		this.m_ColorBuffer.a = 1;
-		this.m_Renderer.color = this.m_ColorBuffer;
-		this.m_Renderer.size = this.m_StartScale;
-		this.m_Renderer.enabled = true;
-		this.m_EndScale = Vector2.Lerp(this.m_MinEndScale, this.m_MaxEndScale, _Percent);
+		m_Time = Time.time;
+		m_ColorBuffer.a = 1;
+		m_Renderer.color = m_ColorBuffer;
+		m_Renderer.size = m_StartScale;
+		m_Renderer.enabled = true;
+		m_EndScale = Vector2.Lerp(m_MinEndScale, m_MaxEndScale, _Percent);
 	}
 }

@@ -24,21 +24,21 @@ public class HomingFire : MonoBehaviour, IActivable
 
 	void Awake()
 	{
-		this.m_IsActive = false;
-		this.m_Transform = this.transform;
-		this.m_Renderer = this.GetComponent<SpriteRenderer>();
-		this.m_Target = SingletonMB<DieZone>.Instance.transform;
-		this.m_ColorBuffer = Color.white;
+		m_IsActive = false;
+		m_Transform = transform;
+		m_Renderer = GetComponent<SpriteRenderer>();
+		m_Target = SingletonMB<DieZone>.Instance.transform;
+		m_ColorBuffer = Color.white;
 	}
 	
 	void FixedUpdate () 
 	{
-		if(!this.m_IsActive)
+		if(!m_IsActive)
 		{
 			// Homing starts once the object is less than 8 units above the target.
-			if(this.m_Transform.position.y - this.m_Target.position.y < 8f)
+			if(m_Transform.position.y - m_Target.position.y < 8f)
 			{
-				this.Activate();
+				Activate();
 			}
 
 			return;
@@ -46,25 +46,25 @@ public class HomingFire : MonoBehaviour, IActivable
 
 		// Time.time % 0.5 only runs 0 to 0.5, so the color flashes from white to halfway to red
 		// twice a second.
-		this.m_Renderer.color = Color.Lerp(Color.white, Color.red, Time.time % 0.5f);
+		m_Renderer.color = Color.Lerp(Color.white, Color.red, Time.time % 0.5f);
 
 		// Homing
-		this.m_PosBuffer = this.m_Transform.position;
+		m_PosBuffer = m_Transform.position;
 
-		float delta = this.m_PosStart.y - this.m_PosBuffer.y;
-		float hypo = this.m_PosStart.y - this.m_Target.position.y;
+		float delta = m_PosStart.y - m_PosBuffer.y;
+		float hypo = m_PosStart.y - m_Target.position.y;
 
 		// Fraction of the vertical drop covered so far: 0 at activation, 1 at the target's height.
 		float ratio = delta / hypo;
 
 		// Only x is steered; y is left to physics.
-		this.m_PosBuffer.x = Mathf.Lerp(this.m_PosStart.x, this.m_Target.position.x, this.m_Curve.Evaluate(ratio));
+		m_PosBuffer.x = Mathf.Lerp(m_PosStart.x, m_Target.position.x, m_Curve.Evaluate(ratio));
 
 		// Rotation follows the movement since the last step, measured from straight up.
-		this.m_Transform.rotation = Quaternion.AngleAxis(Vector3.SignedAngle(Vector3.up, this.m_PosBuffer - this.m_PosLast, Vector3.forward), Vector3.forward);
+		m_Transform.rotation = Quaternion.AngleAxis(Vector3.SignedAngle(Vector3.up, m_PosBuffer - m_PosLast, Vector3.forward), Vector3.forward);
 
-		this.m_Transform.position = this.m_PosBuffer;
-		this.m_PosLast = this.m_PosBuffer;
+		m_Transform.position = m_PosBuffer;
+		m_PosLast = m_PosBuffer;
 	}
 
 	void OnCollisionEnter2D(Collision2D _Collision)
@@ -82,26 +82,26 @@ public class HomingFire : MonoBehaviour, IActivable
 			return;
 		}
 		
-		this.m_Renderer.color = Color.white;
+		m_Renderer.color = Color.white;
 		SingletonMB<Player>.Instance.CreateTriangleEffect(contactPosition, _Collision.contacts[0].normal);
 		SingletonMB<ScoreView>.Instance.CreateScoreEffect(contactPosition);
 		SingletonMB<GameManager>.Instance.AddScore(1);
 		SingletonMB<SoundManager>.Instance.PlayOneShot("Missile");
-		Destroy(this.gameObject);
+		Destroy(gameObject);
 	}
 
 	public void Activate()
 	{
-		this.m_PosLast = this.m_Transform.position;
+		m_PosLast = m_Transform.position;
 		// Setting the last position 1 unit higher makes the first heading point straight down.
-		this.m_PosLast.y += 1f;
-		this.m_PosBuffer = this.m_Transform.position;
-		this.m_PosStart = this.m_PosBuffer;
-		this.m_IsActive = true;
+		m_PosLast.y += 1f;
+		m_PosBuffer = m_Transform.position;
+		m_PosStart = m_PosBuffer;
+		m_IsActive = true;
 	}
 
 	public void Desactivate()
 	{
-		this.m_IsActive = false;
+		m_IsActive = false;
 	}
 }
