@@ -178,10 +178,10 @@ public class GameManager : SingletonMB<GameManager> {
         if (m_IsChallenge) {
           // Loads the challenge's own special set by folder name; normal games use the Default
           // set.
-          m_SpecialSet = Resources.Load<SpecialData>("Data/Special/" + m_CurrentChallenge.m_SpecialSet + "/Special");
+          m_SpecialSet = Resources.Load<SpecialData>(Constants.c_SpecialPath + m_CurrentChallenge.m_SpecialSet + "/Special");
 		      m_CurrentChallenge.StartChallenge();
         } else {
-          m_SpecialSet = Resources.Load<SpecialData>("Data/Special/Default/Special");
+          m_SpecialSet = Resources.Load<SpecialData>(Constants.c_SpecialPath + "Default/Special");
         }
         m_Score = 0;
         // Start time anchors elapsedTime and the challenge countdown display; CONTINUE_GAME keeps
@@ -254,7 +254,7 @@ public class GameManager : SingletonMB<GameManager> {
         // Reached only when the round really ends.
         App.AnalyticsManager.TrackGameCompleted(m_Score);
         m_CurrentChallenge.EndChallenge();
-        m_SpecialSet = Resources.Load<SpecialData>("Data/Special/Default/Special");
+        m_SpecialSet = Resources.Load<SpecialData>(Constants.c_SpecialPath + "Default/Special");
         if (NeedToDisplayScore()) {
           m_SaveManager.SetBestScore(m_Score);
           m_ScoreView.SetBestScore(m_SaveManager.GetBestScore());

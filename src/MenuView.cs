@@ -93,8 +93,8 @@ public class MenuView : SingletonMB<MenuView>
         }
 
         int currency = m_SaveManager.GetCurrency();
-        int cost = 25 + backgroundCount * Mathf.RoundToInt(25f);
-        float ratio = (float)currency / (float)cost;
+        int cost = Constants.c_TargetCurrency + backgroundCount * Mathf.RoundToInt(Constants.c_TargetCurrency * Constants.c_CurrencyFactor);
+        float ratio = (float)currency / cost;
 
         m_UpgradeCount.text = cost.ToString();
         // The fill shows the missing share: 30 coins toward a 50 cost gives 0.6 ratio and 0.4
@@ -173,7 +173,7 @@ public class MenuView : SingletonMB<MenuView>
         int backgroundCount = m_SaveManager.GetBackgroundSkinCount();
         int currency = m_SaveManager.GetCurrency();
         // Must match the cost formula in RefreshUpgradeButton so the button and the charge agree.
-        int cost = 25 + backgroundCount * Mathf.RoundToInt(25f);
+        int cost = Constants.c_TargetCurrency + backgroundCount * Mathf.RoundToInt(Constants.c_TargetCurrency * Constants.c_CurrencyFactor);
         if (currency >= cost)
         {
             m_SaveManager.AddCurrency(-cost);
@@ -227,7 +227,7 @@ public class MenuView : SingletonMB<MenuView>
             OnSettingsButton();
         }
 
-        SingletonMB<PurchaseDelegate>.Instance.Purchase("com.voodoo.keeper.noads");
+        SingletonMB<PurchaseDelegate>.Instance.Purchase(Constants.c_NoAdsBundleID);
         m_SoundManager.PlayOneShot("UI_Click", 1.0f);
     }
 

@@ -51,10 +51,10 @@ public class Obstacle : MonoBehaviour
             return;
 
         // The obstacle is destroyed once it is more than 5 units outside any camera edge.
-        if(m_Transform.position.x < m_MainCamera.minX - 5
-        || m_Transform.position.x > m_MainCamera.maxX + 5
-        || m_Transform.position.y < m_MainCamera.minY - 5
-        || m_Transform.position.y > m_MainCamera.maxY + 5)
+        if(m_Transform.position.x < m_MainCamera.minX - Constants.c_GarbageSafeOffset
+        || m_Transform.position.x > m_MainCamera.maxX + Constants.c_GarbageSafeOffset
+        || m_Transform.position.y < m_MainCamera.minY - Constants.c_GarbageSafeOffset
+        || m_Transform.position.y > m_MainCamera.maxY + Constants.c_GarbageSafeOffset)
             Destroy(this.gameObject);
     }
 

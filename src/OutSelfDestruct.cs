@@ -24,9 +24,9 @@ public class OutSelfDestruct : MonoBehaviour
     {
         m_Transform = this.transform;
 
-        m_MinOutX = SingletonMB<MainCamera>.Instance.minX - 2;
-        m_MaxOutX = SingletonMB<MainCamera>.Instance.maxX + 2;
-        m_OutY    = SingletonMB<MainCamera>.Instance.minY - 10;
+        m_MinOutX = SingletonMB<MainCamera>.Instance.minX - Constants.c_XDestructOffset;
+        m_MaxOutX = SingletonMB<MainCamera>.Instance.maxX + Constants.c_XDestructOffset;
+        m_OutY    = SingletonMB<MainCamera>.Instance.minY - Constants.c_YDestructOffset;
         m_UpOutY  = SingletonMB<MainCamera>.Instance.maxY + 20;
 
         // OnDestroy unsubscribes, so the manager is not left holding a handler for a destroyed

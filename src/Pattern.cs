@@ -39,7 +39,7 @@ public class Pattern : MonoBehaviour
 
         // The speed is fixed at spawn time: 4 at score 0, 6 at score 250, and capped at 8 from
         // score 500 on.
-        float speed    = Mathf.Lerp(4, 8, Mathf.Clamp01(m_GameManager.score / 500.0f));
+        float speed    = Mathf.Lerp(Constants.c_BaseSpeed, Constants.c_MaxSpeed, Mathf.Clamp01(m_GameManager.score / 500.0f));
         m_MovingOffset = new Vector3(0, -speed);
 
         m_GameManager.onPhaseChanged += OnPhaseChanged;

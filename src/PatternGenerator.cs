@@ -104,7 +104,7 @@ public class PatternGenerator : SingletonMB<PatternGenerator>
 	private void Start()
 	{
 		// Patterns and coins spawn 5 units above the top of the view.
-		m_PopPosition = new Vector3(0f, MainCamera.Instance.maxY + 5f);
+		m_PopPosition = new Vector3(0f, MainCamera.Instance.maxY + Constants.c_GenerationOffset);
 	}
 
 	private void OnPhaseChanged(GamePhase _GamePhase)
@@ -180,7 +180,7 @@ public class PatternGenerator : SingletonMB<PatternGenerator>
 		for(int tI = 0; tI < m_Patterns.Count; ++tI)
 		{
 			// A min or max of -1 means no bound on that side.
-			if((m_Patterns[tI].m_MinScore != - 1 && tScore < m_Patterns[tI].m_MinScore) || (m_Patterns[tI].m_MaxScore != -1 && tScore > m_Patterns[tI].m_MaxScore))
+			if((m_Patterns[tI].m_MinScore != -1 && tScore < m_Patterns[tI].m_MinScore) || (m_Patterns[tI].m_MaxScore != -1 && tScore > m_Patterns[tI].m_MaxScore))
 			{
 				continue;
 			}
@@ -213,7 +213,7 @@ public class PatternGenerator : SingletonMB<PatternGenerator>
 		while(true)
 		{
 			// Coins appear every 0.5 to 5 seconds at random.
-			yield return new WaitForSeconds(Random.Range(0.5f, 5f));
+			yield return new WaitForSeconds(Random.Range(Constants.c_MinCurrencyTime, Constants.c_MaxCurrencyTime));
 			Instantiate(m_Currency, m_PopPosition, Quaternion.identity);
 		}
 	}

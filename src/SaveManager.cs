@@ -24,32 +24,32 @@ public class SaveManager : SingletonMB<SaveManager>
 
     public string GetSelectedCircleSkin()
     {
-        if (!PlayerPrefs.HasKey("CurrentCircleSkin"))
+        if (!PlayerPrefs.HasKey(Constants.c_CurrentCircleSkinSave))
         {
             return null;
         }
 
-        return PlayerPrefs.GetString("CurrentCircleSkin");
+        return PlayerPrefs.GetString(Constants.c_CurrentCircleSkinSave);
     }
 
     public void SetSelectedCircleSkin(string _SaveId)
     {
-        PlayerPrefs.SetString("CurrentCircleSkin", _SaveId);
+        PlayerPrefs.SetString(Constants.c_CurrentCircleSkinSave, _SaveId);
     }
 
     public string GetSelectedDieZoneSkin()
     {
-        if (!PlayerPrefs.HasKey("CurrentDieZoneSkin"))
+        if (!PlayerPrefs.HasKey(Constants.c_CurrentDieZoneSkinSave))
         {
             return null;
         }
 
-        return PlayerPrefs.GetString("CurrentDieZoneSkin");
+        return PlayerPrefs.GetString(Constants.c_CurrentDieZoneSkinSave);
     }
 
     public void SetSelectedDieZoneSkin(string _SaveId)
     {
-        PlayerPrefs.SetString("CurrentDieZoneSkin", _SaveId);
+        PlayerPrefs.SetString(Constants.c_CurrentDieZoneSkinSave, _SaveId);
     }
 
     public bool HasPassedChallenge(string _SaveId)
@@ -62,19 +62,19 @@ public class SaveManager : SingletonMB<SaveManager>
         // The guard keeps ChallengeCount from counting the same challenge twice.
         if (!HasPassedChallenge(_SaveId))
         {
-            PlayerPrefs.SetInt("ChallengeCount", GetPassedChallengeCount() + 1);
+            PlayerPrefs.SetInt(Constants.c_ChallengeCountSave, GetPassedChallengeCount() + 1);
             PlayerPrefs.SetInt(_SaveId, 1);
         }
     }
 
     public int GetPassedChallengeCount()
     {
-        if (!PlayerPrefs.HasKey("ChallengeCount"))
+        if (!PlayerPrefs.HasKey(Constants.c_ChallengeCountSave))
         {
             return 0;
         }
 
-        return PlayerPrefs.GetInt("ChallengeCount");
+        return PlayerPrefs.GetInt(Constants.c_ChallengeCountSave);
     }
 
     /// <summary>
@@ -84,25 +84,25 @@ public class SaveManager : SingletonMB<SaveManager>
     {
         if (_Score > GetBestScore())
         {
-            PlayerPrefs.SetInt("BestScore", _Score);
+            PlayerPrefs.SetInt(Constants.c_BestScoreSave, _Score);
         }
     }
 
     public int GetBestScore()
     {
-        if (!PlayerPrefs.HasKey("BestScore"))
+        if (!PlayerPrefs.HasKey(Constants.c_BestScoreSave))
         {
             return 0;
         }
 
-        return PlayerPrefs.GetInt("BestScore");
+        return PlayerPrefs.GetInt(Constants.c_BestScoreSave);
     }
 
     public void AddScoreToSum(int _Score)
     {
         int _Sum = GetScoreSum();
 
-        PlayerPrefs.SetInt("ScoreSum", _Sum + _Score);
+        PlayerPrefs.SetInt(Constants.c_ScoreSumSave, _Sum + _Score);
     }
 
     public void RemoveScoreToSum(int _Score)
@@ -119,24 +119,24 @@ public class SaveManager : SingletonMB<SaveManager>
             _Sum -= _Score;
         }
 
-        PlayerPrefs.SetInt("ScoreSum", _Sum);
+        PlayerPrefs.SetInt(Constants.c_ScoreSumSave, _Sum);
     }
 
     public int GetScoreSum()
     {
-        if (!PlayerPrefs.HasKey("ScoreSum"))
+        if (!PlayerPrefs.HasKey(Constants.c_ScoreSumSave))
         {
             return 0;
         }
 
-        return PlayerPrefs.GetInt("ScoreSum");
+        return PlayerPrefs.GetInt(Constants.c_ScoreSumSave);
     }
 
     public void IncScoreSumTarget()
     {
-        int _TargetIndex = PlayerPrefs.HasKey("ScoreSumTarget") ? PlayerPrefs.GetInt("ScoreSumTarget") : 0;
+        int _TargetIndex = PlayerPrefs.HasKey(Constants.c_ScoreSumTargetSave) ? PlayerPrefs.GetInt(Constants.c_ScoreSumTargetSave) : 0;
 
-        PlayerPrefs.SetInt("ScoreSumTarget", _TargetIndex + 1);
+        PlayerPrefs.SetInt(Constants.c_ScoreSumTargetSave, _TargetIndex + 1);
     }
 
     /// <summary>
@@ -144,23 +144,21 @@ public class SaveManager : SingletonMB<SaveManager>
     /// </summary>
     public int GetScoreSumTarget()
     {
-        if (PlayerPrefs.HasKey("ScoreSumTarget"))
+        if (PlayerPrefs.HasKey(Constants.c_ScoreSumTargetSave))
         {
-            int _TargetIndex = PlayerPrefs.GetInt("ScoreSumTarget");
+            int _TargetIndex = PlayerPrefs.GetInt(Constants.c_ScoreSumTargetSave);
 
-            int _ExtraTarget = Mathf.RoundToInt(100f * _TargetIndex);
-
-            return 500 + _ExtraTarget;
+            return Constants.c_TargetScoreSum + Mathf.RoundToInt(Constants.c_TargetScoreSum * Constants.c_ScoreSumIncFactor * _TargetIndex);
         }
 
-        return 500;
+        return Constants.c_TargetScoreSum;
     }
 
     public int GetDeadCount()
     {
-        if (PlayerPrefs.HasKey("DeadCount"))
+        if (PlayerPrefs.HasKey(Constants.c_DeadCountSave))
         {
-            return PlayerPrefs.GetInt("DeadCount");
+            return PlayerPrefs.GetInt(Constants.c_DeadCountSave);
         }
 
         return 0;
@@ -169,7 +167,7 @@ public class SaveManager : SingletonMB<SaveManager>
     public void SaveDeadCount()
     {
         int _Count = GetDeadCount();
-        PlayerPrefs.SetInt("DeadCount", _Count + 1);
+        PlayerPrefs.SetInt(Constants.c_DeadCountSave, _Count + 1);
     }
 
     public bool HasCompletedAchievement(string _SaveId)
@@ -184,51 +182,51 @@ public class SaveManager : SingletonMB<SaveManager>
 
     public void EnableVibrations(bool _Enable)
     {
-        PlayerPrefs.SetInt("VibrationsEnabled", _Enable ? 1 : 0);
+        PlayerPrefs.SetInt(Constants.c_VibrationsEnabledSave, _Enable ? 1 : 0);
     }
 
     public bool AreVibrationsEnabled()
     {
         // Activated by default
-        if (!PlayerPrefs.HasKey("VibrationsEnabled"))
+        if (!PlayerPrefs.HasKey(Constants.c_VibrationsEnabledSave))
         {
             return true;
         }
 
-        return PlayerPrefs.GetInt("VibrationsEnabled") == 1;
+        return PlayerPrefs.GetInt(Constants.c_VibrationsEnabledSave) == 1;
     }
 
     public void EnableSounds(bool _Enable)
     {
-        PlayerPrefs.SetInt("SoundsEnabled", _Enable ? 1 : 0);
+        PlayerPrefs.SetInt(Constants.c_SoundsEnabledSave, _Enable ? 1 : 0);
     }
 
     public bool AreSoundsEnabled()
     {
         // Activated by default
-        if (!PlayerPrefs.HasKey("SoundsEnabled"))
+        if (!PlayerPrefs.HasKey(Constants.c_SoundsEnabledSave))
         {
             return true;
         }
 
-        return PlayerPrefs.GetInt("SoundsEnabled") == 1;
+        return PlayerPrefs.GetInt(Constants.c_SoundsEnabledSave) == 1;
     }
 
     public bool HasTriggerTuto()
     {
-        return PlayerPrefs.HasKey("TutoTriggered");
+        return PlayerPrefs.HasKey(Constants.c_TutoTriggerSave);
     }
 
     public void TriggerTuto()
     {
-        PlayerPrefs.SetInt("TutoTriggered", 1);
+        PlayerPrefs.SetInt(Constants.c_TutoTriggerSave, 1);
     }
 
     public int GetBackgroundSkinCount()
     {
-        if (PlayerPrefs.HasKey("BackgroundSkinCount"))
+        if (PlayerPrefs.HasKey(Constants.c_BackgroundSkinCountSave))
         {
-            return PlayerPrefs.GetInt("BackgroundSkinCount");
+            return PlayerPrefs.GetInt(Constants.c_BackgroundSkinCountSave);
         }
 
         return 0;
@@ -238,18 +236,18 @@ public class SaveManager : SingletonMB<SaveManager>
     {
         int _Count = GetBackgroundSkinCount();
 
-        PlayerPrefs.SetInt("BackgroundSkinCount", _Count + 1);
+        PlayerPrefs.SetInt(Constants.c_BackgroundSkinCountSave, _Count + 1);
 
         // A newly added background starts out not validated. A missing key counts as validated,
-        // which line 605 relies on.
-        PlayerPrefs.SetInt("BackgroundValidated", 0);
+        // which Earth.RefreshSkins relies on.
+        PlayerPrefs.SetInt(Constants.c_BackgroundValidatedSave, 0);
     }
 
     public bool IsBackgroundSkinValidated()
     {
-        if (PlayerPrefs.HasKey("BackgroundValidated"))
+        if (PlayerPrefs.HasKey(Constants.c_BackgroundValidatedSave))
         {
-            return PlayerPrefs.GetInt("BackgroundValidated") == 1;
+            return PlayerPrefs.GetInt(Constants.c_BackgroundValidatedSave) == 1;
         }
 
         return true;
@@ -257,14 +255,14 @@ public class SaveManager : SingletonMB<SaveManager>
 
     public void ValidateBackgroundSkin()
     {
-        PlayerPrefs.SetInt("BackgroundValidated", 1);
+        PlayerPrefs.SetInt(Constants.c_BackgroundValidatedSave, 1);
     }
 
     public int GetCurrency()
     {
-        if (PlayerPrefs.HasKey("Currency"))
+        if (PlayerPrefs.HasKey(Constants.c_CurrencySave))
         {
-            return PlayerPrefs.GetInt("Currency");
+            return PlayerPrefs.GetInt(Constants.c_CurrencySave);
         }
 
         return 0;
@@ -275,19 +273,19 @@ public class SaveManager : SingletonMB<SaveManager>
     /// </summary>
     public void AddCurrency(int _CurrencyOffset)
     {
-        PlayerPrefs.SetInt("Currency", _CurrencyOffset + GetCurrency());
+        PlayerPrefs.SetInt(Constants.c_CurrencySave, _CurrencyOffset + GetCurrency());
     }
 
     public bool HasDailyReward()
     {
-        return PlayerPrefs.HasKey("DailyReward");
+        return PlayerPrefs.HasKey(Constants.c_DailyRewardSave);
     }
 
     public int GetDailyReward()
     {
-        if (PlayerPrefs.HasKey("DailyReward"))
+        if (PlayerPrefs.HasKey(Constants.c_DailyRewardSave))
         {
-            return PlayerPrefs.GetInt("DailyReward");
+            return PlayerPrefs.GetInt(Constants.c_DailyRewardSave);
         }
 
         return 0;
@@ -295,16 +293,16 @@ public class SaveManager : SingletonMB<SaveManager>
 
     public void SetDailyReward(int _Level)
     {
-        PlayerPrefs.SetInt("DailyReward", _Level);
+        PlayerPrefs.SetInt(Constants.c_DailyRewardSave, _Level);
     }
 
     public DateTime GetDailyRewardDate()
     {
-        if (PlayerPrefs.HasKey("DailyRewardDate"))
+        if (PlayerPrefs.HasKey(Constants.c_DailyRewardDateSave))
         {
             // Parsed with the invariant culture, the one ToString used when saving, so a change of
             // the device's region or language reads the same date. A missing date reads as now.
-            return DateTime.Parse(PlayerPrefs.GetString("DailyRewardDate"), CultureInfo.InvariantCulture);
+            return DateTime.Parse(PlayerPrefs.GetString(Constants.c_DailyRewardDateSave), CultureInfo.InvariantCulture);
         }
 
         return DateTime.Now;
@@ -312,6 +310,6 @@ public class SaveManager : SingletonMB<SaveManager>
 
     public void SetDailyRewardDate(DateTime _Date)
     {
-        PlayerPrefs.SetString("DailyRewardDate", _Date.ToString(CultureInfo.InvariantCulture));
+        PlayerPrefs.SetString(Constants.c_DailyRewardDateSave, _Date.ToString(CultureInfo.InvariantCulture));
     }
 }

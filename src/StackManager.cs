@@ -77,7 +77,7 @@ public class StackManager : SingletonMB<StackManager>
 
         if (!m_StackEnabled)
         {
-            if (m_ObjectCount >= 10)
+            if (m_ObjectCount >= Constants.c_MinStackCount)
             {
                 m_StackEnabled = true;
                 // The stack shows its peak count, and the bonus paid out is that peak.
@@ -88,7 +88,7 @@ public class StackManager : SingletonMB<StackManager>
         }
         else
         {
-            if (m_ObjectCount >= 10)
+            if (m_ObjectCount >= Constants.c_MinStackCount)
             {
                 if (m_ObjectCount > m_StackCount)
                 {
