@@ -37,8 +37,6 @@ public class ChallengeEndView : SingletonMB<ChallengeEndView>
         {
             if (m_GameManager.isChallengeSuccess)
             {
-                ChallengeData challenge = m_GameManager.currentChallenge;
-
                 m_Text.text = m_LocalizationManager.GetText("Challenge_Success");
                 m_SuccessImage.enabled = true;
                 m_SoundManager.PlayOneShot("SuccessChallenge", 1.0f);

@@ -24,8 +24,7 @@ public class NormalEndView : SingletonMB<NormalEndView>
 
     private void OnPhaseChanged(GamePhase _GamePhase)
     {
-        bool isEnd = _GamePhase == GamePhase.NORMAL_END;
-        if (isEnd)
+        if (_GamePhase == GamePhase.NORMAL_END)
         {
             StartCoroutine(WaitAndShowReturnButton());
         }

@@ -34,8 +34,7 @@ public class SaveMeButton : MonoBehaviour
         if (delta < m_SaveMeDuration)
         {
             m_Transform.localScale = Vector3.Lerp(Vector3.one, Vector3.one * 1.1f, Time.unscaledTime % 1.0f);
-            float time = delta / m_SaveMeDuration;
-            m_SaveMeLevel.fillAmount = time;
+            m_SaveMeLevel.fillAmount = delta / m_SaveMeDuration;
         }
         else
         {

@@ -69,8 +69,7 @@ public class ScoreView : SingletonMB<ScoreView>
 
 	public void SetScore( int _Score )
 	{
-		string scoreText = _Score.ToString();
-		m_Text.text = scoreText;
+		m_Text.text = _Score.ToString();
 
 		// A score of 0 does not change visibility, so text hidden on the title screen stays hidden
 		// until the first point.
@@ -100,8 +99,7 @@ public class ScoreView : SingletonMB<ScoreView>
 
 	public void SetBestScore( int _BestScore )
 	{
-		string bestScoreText = _BestScore.ToString();
-		m_BestScore.text = bestScoreText;
+		m_BestScore.text = _BestScore.ToString();
 	}
 
 	public void EnableStack( bool _Enable )
@@ -129,7 +127,7 @@ public class ScoreView : SingletonMB<ScoreView>
 		m_BonusQueue.Enqueue( _Text );
 
 		// A running display loop picks up this entry before it exits.
-		if(m_IsDisplayingBonus == true)
+		if(m_IsDisplayingBonus)
 		{
 			return;
 		}
@@ -262,7 +260,7 @@ public class ScoreView : SingletonMB<ScoreView>
 
 		// The best score is shown only after one has been saved, and only on the title and
 		// normal-end phases.
-		bool showBestScore = PlayerPrefs.HasKey( "BestScore" ) && ( _GamePhase == GamePhase.MAIN_MENU || _GamePhase == GamePhase.NORMAL_END );
+		bool showBestScore = PlayerPrefs.HasKey( Constants.c_BestScoreSave ) && ( _GamePhase == GamePhase.MAIN_MENU || _GamePhase == GamePhase.NORMAL_END );
 		m_BestScore.enabled = showBestScore;
 		m_BestScoreTitle.enabled = showBestScore;
 	}

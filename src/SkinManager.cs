@@ -114,10 +114,9 @@ public class SkinManager : SingletonMB<SkinManager>
         }
         else
         {
-            int _Index;
             // If the saved id matches no asset, nothing is selected and currentCircleSkin stays
             // null.
-            for (_Index = 0; _Index < m_CircleSkins.Count; ++_Index)
+            for (int _Index = 0; _Index < m_CircleSkins.Count; ++_Index)
             {
                 if (_SavedCircleSkin.Equals(m_CircleSkins[_Index].m_SaveId))
                 {
@@ -142,8 +141,7 @@ public class SkinManager : SingletonMB<SkinManager>
         }
         else
         {
-            int _Index;
-            for (_Index = 0; _Index < m_DieZoneSkins.Count; ++_Index)
+            for (int _Index = 0; _Index < m_DieZoneSkins.Count; ++_Index)
             {
                 if (_SavedDieZoneSkin.Equals(m_DieZoneSkins[_Index].m_SaveId))
                 {

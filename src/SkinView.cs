@@ -106,9 +106,9 @@ public class SkinView : SingletonMB<SkinView>
 
 			// Only a toggle turning on selects its skin: the old list's entries, still in the group
 			// until their deferred Destroy, turn off without selecting theirs under the new category.
-			toggle.onValueChanged.AddListener( (bool a) => 
+			toggle.onValueChanged.AddListener( (bool _IsOn) => 
 			{
-				if(a)
+				if(_IsOn)
 				{
 					SelectSkin( data );
 				}
