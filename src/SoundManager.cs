@@ -30,7 +30,7 @@ public class SoundManager : SingletonMB<SoundManager>
 
     private void Start()
     {
-        if (VoodooSauce.GetPlayerCohort() != "Sounds")
+        if (VoodooSauce.GetPlayerCohort() != c_SoundPath)
             return;
 
         if (!m_SaveManager.AreSoundsEnabled())
@@ -68,7 +68,7 @@ public class SoundManager : SingletonMB<SoundManager>
     /// </summary>
     private bool CanPlaySound(string _Id, AudioSource _Source)
     {
-        if (VoodooSauce.GetPlayerCohort() != "Sounds")
+        if (VoodooSauce.GetPlayerCohort() != c_SoundPath)
             return false;
 
         if (!m_SaveManager.AreSoundsEnabled())
